@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class backButtonGUI : MonoBehaviour {
+	/// <summary>
+	/// No fields or behaviour; the constructor is empty.
+	/// </summary>
+	public backButtonGUI(){
+	}
+}
