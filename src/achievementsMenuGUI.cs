@@ -260,7 +260,7 @@ public class achievementsMenuGUI: MonoBehaviour{
             }
             
             
-            Profile.ProfileManager.Instance.currentProfile().UpdabeBtnAchievements();
+            Profile.ProfileManager.Instance.currentProfile().UpdabeBtnAchievements(string.Empty);
         }  
     }
 

@@ -443,7 +443,7 @@ public class ingameOption : MonoBehaviour
 			if(!isIngame){
 				return;
 			}
-			if(MinigameBase.m_state != MinigameBase.MG_State.Percussions && MinigameBase.m_state != MinigameBase.MG_State.Options)
+			if(MinigameBase.m_state != MinigameBase.MG_State.Normal && MinigameBase.m_state != MinigameBase.MG_State.Options)
 				return;
 			if(StateGUI.Instance.getStateTween()){
 				return;

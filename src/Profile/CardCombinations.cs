@@ -6,6 +6,7 @@ namespace Profile {
     /// </summary>
     [Flags]
     public enum CardCombinations {
+		None = 0,
 		AnyTwoPairs = (1 << 0),
 		AnyThreeOfKind = (1 << 1),
 		AnyStraight = (1 << 2),

@@ -1,0 +1,9 @@
+namespace CustomGUI
+{
+	public interface IScene
+	{
+		void show();
+		void hide();
+		void back();
+	}
+}

@@ -1,0 +1,4 @@
+public class EventController
+{
+	public delegate void MethodContainer(EventData data);
+}

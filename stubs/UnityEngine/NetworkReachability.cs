@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine's NetworkReachability, the answer of Application.internetReachability.
+namespace UnityEngine
+{
+	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+}
