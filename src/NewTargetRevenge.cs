@@ -30,17 +30,17 @@ public class NewTargetRevenge : MonoBehaviour {
 		{
 			targetRank = PlayerPrefs.GetInt("targetRank");
 		}
-		if(PlayerPrefs.GetString("targetScores") != null)
+		if(PlayerPrefs.GetString("targetScore") != null)
 		{
-			targetScores = PlayerPrefs.GetInt("targetScores");
+			targetScores = PlayerPrefs.GetInt("targetScore");
 		}
-		if(PlayerPrefs.GetString("targetRevenge") != null)
+		if(PlayerPrefs.GetString("isRevenge") != null)
 		{
-			if(PlayerPrefs.GetInt("targetRevenge") == 1)
+			if(PlayerPrefs.GetInt("isRevenge") == 1)
 			{
 				isRevenge = true;
 			}
-			else if(PlayerPrefs.GetInt("targetRevenge") == 0)
+			else if(PlayerPrefs.GetInt("isRevenge") == 0)
 			{
 				isRevenge = false;
 			}else return;

@@ -231,6 +231,7 @@ public class mainMenuRoot : MonoBehaviour {
 		string nickname = string.Empty;
 		Profile.ProfileManager.Instance.addNewProfile(nickname, statsJSONfile.text, achievsJSONfile.text);
 		Profile.ProfileManager.Instance.setCurrentProfileByName(nickname);
+		if (!UnityEngine.Application.isMobilePlatform) Profile.ProfileManager.Instance.currentProfile().Load();
 		
 		hideAllLeaderboardsPrefabs();
 		if(!UnityEngine.Application.isMobilePlatform) {

@@ -17,6 +17,7 @@ namespace CustomGUI
 	{
 		public GUISkin guiSkin;
 		public GameObject mainMenuGUI;
+		public TextAsset statsJSONfile, achievsJSONfile;
 
 		private int currentProfileNum;
 		/// <summary>
@@ -106,6 +107,8 @@ namespace CustomGUI
 			
 			for( int i=0; i<profilesList.Count; i++) 
 			{
+				if( GUI.Button( new Rect(0, i * 100, 150, 80), profilesList[i] as string) && !notAllowedGUI)
+					currentProfileNum = i;
 			}
 			GUI.EndScrollView(); 
 			
@@ -124,6 +127,7 @@ namespace CustomGUI
 			newProfileName = GUI.TextField(new Rect(0, 15, 160, 50), newProfileName, 60);
 			if (GUI.Button(new Rect(0, 70,100,30), "ok"))
 			{
+				ProfileManager.Instance.addNewProfile(newProfileName, statsJSONfile.text, achievsJSONfile.text);
 				notAllowedGUI = false;
 			}
 			// Cancel only closes the modal when at least one profile exists, so the user cannot

@@ -612,7 +612,6 @@ namespace Profile
 
 		public void Save()
 		{
-			// The filled object is not stored anywhere within this method.
 			StandaloneSavedData data = new StandaloneSavedData();
 			data.PlayerName = this.name;
 
@@ -626,12 +625,15 @@ namespace Profile
 			data.Music = Music;
 			data.Sound = Sound;
 			data.FullScreen = this.Fullscreen;
+			System.IO.File.WriteAllText(SavedDataPath, JsonMapper.ToJson(data));
 		}
+
+		static string SavedDataPath { get { return System.IO.Path.Combine(Application.persistentDataPath, "profile.json"); } }
 		
 		public void Load()
 		{
-			// data is never filled here, so the method always takes the reset branch and returns.
-			StandaloneSavedData data = null;
+			// With nothing saved yet the settings are reset.
+			StandaloneSavedData data = System.IO.File.Exists(SavedDataPath) ? JsonMapper.ToObject<StandaloneSavedData>(System.IO.File.ReadAllText(SavedDataPath)) : null;
 			
 			if (data == null)
 			{
