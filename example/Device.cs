@@ -92,10 +92,12 @@ namespace Example
 		{
 			Camera cam = CameraFor(from);
 			Vector2 a = cam.WorldToScreenPoint(from.transform.position), b = cam.WorldToScreenPoint(to.transform.position);
+			UICamera.Hover(from, true);
 			Touch(TouchPhase.Began, a);
 			Touch(TouchPhase.Moved, Vector2.Lerp(a, b, 0.5f));
 			Touch(TouchPhase.Moved, b);
 			Touch(TouchPhase.Ended, b);
+			UICamera.Hover(from, false);
 		}
 
 		static string Shown(GameObject g)

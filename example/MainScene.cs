@@ -1,5 +1,5 @@
-// The main scene in code: the UI Root (menus, options, dialog, in-game panels), the summary, the
-// music and sound objects, and the wiring of shared/SCENE.md. The game's side is GameParts.
+// The main scene's interface in code: the UI Root (main menu, options panel and its menus, quit dialog,
+// in-game panels), the summary, the Music and Sound objects, wired as shared/SCENE.md says.
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
@@ -25,11 +25,9 @@ namespace Example
 			mmr.statsJSONfile = B.Text("stats");
 			mmr.achievsJSONfile = B.Text("achievements");
 			mmr.verticalInterfaceInEditor = mobile;
-			GameObject bg = B.Sprite(ui, "spr_globalBg").gameObject;
+			GameObject bg = mmr.spr_globalBg = B.Sprite(ui, "spr_globalBg").gameObject;
 			Tw<TweenPosition>(bg);
-			mmr.spr_globalBg = bg;
 
-			// The main menu's four buttons, each with its slide and mainmenuClick.
 			GameObject play = mmr.btn_Play = O("btn_Play", ui, 0, -490);
 			opt = mmr.btn_Option = O("btn_Option", ui);
 			GameObject ach = mmr.btn_Achievements = O("btn_Achievements", ui, 20, -103);
@@ -38,7 +36,7 @@ namespace Example
 			foreach (GameObject g in arr)
 			{
 				g.Box(g == opt ? 250 : 600, g == opt ? 136 : 300);
-				Tw<TweenPosition>(g).to += new Vector3(g == ach ? 2400 : g == lb ? -2400 : 0, g == play ? -800 : 0, 0);
+				Tw<TweenPosition>(g).to.x -= g == opt ? 0 : 2400;
 				mainmenuClick mc = g.Add<mainmenuClick>();
 				mc.btn_options = opt;
 				mc.arr = arr;
@@ -60,42 +58,39 @@ namespace Example
 			B.Label(ach.transform.Find("cont_ToLast"), "txt_descript");
 			leaderboardMenuClickGUI lbClick = Click<leaderboardMenuClickGUI>(lb, "startClick");
 
-			// The options panel; its buttons come after the menus they open.
 			GameObject menu = O("menu_Options", ui);
 			menu.Box(1536, 2400);
-			UISprite back = B.Sprite(menu.transform, "spr_back");
-			back.SetDimensions(1536, 2400);
+			GameObject back = B.Sprite(menu.transform, "spr_back").gameObject;
 			GameObject mback = O("btn_back", menu.transform);
-			mback.Box(250, 136);
+			mback.Box();
 			mback.OnClick(op, "backOptionClick");
-			UILabel test = B.Label(menu.transform, "txt_test");
+			B.Label(menu.transform, "txt_test");
 			GameObject menus = At(menu.transform, "cont_Menus");
 			cont = O("cont_Buttons", menus.transform);
-			cont.Add<UIWidget>().SetDimensions(1300, 1500);
+			cont.Add<UIWidget>();
 			op.optionJSONfile = B.Text("options");
 			io.optionIngameJSONfile = B.Text("options_ingame");
 			op.cont_buttonsFromEditor = io.cont_buttonsFromEditor = cont;
 			op.optionsMenu = io.optionsMenu = menu;
 			op.btn_options = io.btn_options = opt;
-			op.spr_back = io.spr_back = back.gameObject;
+			op.spr_back = io.spr_back = back;
 			op.cameraInt = io.cameraInt = cam;
 			op.txtVersion = B.Label(menu.transform, "txt_version");
 			io.cont_Menus = menus;
 
-			// Achievements and leaderboard, sliding in together.
+			// Achievements and leaderboard slide in together; the slide's end releases the menu lock.
 			GameObject three = O("cont_ThreeMenus", ui);
-			TweenPosition threeTween = Tw<TweenPosition>(three);
-			B.Wire(threeTween.onFinished, achClick, "completeMenuTween");
-			GameObject ma = mmr.menu_Achevements = O("menu_Achevements", three.transform);
+			B.Wire(Tw<TweenPosition>(three).onFinished, achClick, "completeMenuTween");
+			GameObject ma = mmr.menu_Achevements = achClick.AchievementsMenu = O("menu_Achevements", three.transform);
 			achievementsMenuGUI amg = ma.Add<achievementsMenuGUI>();
 			GameObject list = O("cont_List", ma.transform);
 			list.Add<UIPanel>();
 			list.Add<UIScrollView>();
 			amg.praf = GameParts.AchievementRow;
 			amg.menu_Options = menu;
-			amg.topLine_go = B.Sprite(ma.transform, "spr_topLine").gameObject;
+			amg.topLine_go = O("spr_topLine", ma.transform);
 			amg.cameraInt = achClick.cameraInt = lbClick.cameraInt = cam;
-			amg.cont_Achievements = achClick.AchievementsMenu = ma;
+			amg.cont_Achievements = ma;
 			amg.btn_Achievements = ach;
 			amg.spr_back = B.Sprite(ma.transform, "spr_back").gameObject;
 			achClick.cont_ThreeMenus = lbClick.cont_ThreeMenus = three;
@@ -125,59 +120,51 @@ namespace Example
 			wheel.Add<EllipsisControl>();
 			lbClick.btn_back = MenuBack(ml, three, lb);
 
-			// Help, stats and credits, opened from the option buttons.
-			GameObject mh = O("menu_Help", ui, 0, 0, false);
-			mh.Box(2400, 1536);
-			Tw<TweenAlpha>(mh);
-			HelpMenuGUI hm = mh.Add<HelpMenuGUI>();
-			UILabel[] helpLabels = Slides(mh, hm);
-			GameObject hb = OptBack(mh);
-			btnBackToOptionsFromHelpGUI fh = Click<btnBackToOptionsFromHelpGUI>(hb, "startClick");
-			fh.menu_Help = mh;
-			fh.spr_Back = back.gameObject;
+			GameObject help = O("menu_Help", ui, 0, 0, false);
+			help.Box(2400, 1536);
+			Tw<TweenAlpha>(help);
+			UILabel[] texts = Slides(help, help.Add<HelpMenuGUI>());
+			btnBackToOptionsFromHelpGUI fh = Click<btnBackToOptionsFromHelpGUI>(os.btn_Help_Back = OptBack(help), "startClick");
+			fh.menu_Help = help;
+			fh.spr_Back = back;
 			fh.btn_Option = opt;
-			fh.label1 = helpLabels[0];
-			fh.label2 = helpLabels[1];
-			fh.label3 = helpLabels[2];
-			fh.label4 = helpLabels[3];
+			fh.label1 = texts[0];
+			fh.label2 = texts[1];
+			fh.label3 = texts[2];
+			fh.label4 = texts[3];
 
-			GameObject ms = O("menu_Stats", ui, 0, 0, false);
-			TweenAlpha statsFade = Tw<TweenAlpha>(ms);
+			GameObject stats = O("menu_Stats", ui, 0, 0, false);
+			TweenAlpha statsFade = Tw<TweenAlpha>(stats);
 			foreach (string c in new[] { "singleList_cont", "firstList_cont", "secondList_cont" })
-				Objs(At(ms.transform, c).transform, "spr_ListTop spr_ListLeft spr_ListRight spr_ListBottom spr_ListBottomLeft spr_ListBottomRight");
-			btnBackToOptionsFromStatsGUI fs = Click<btnBackToOptionsFromStatsGUI>(OptBack(ms), "startClick");
-			fs.menu_Stats = ms;
+				Objs(At(stats.transform, c).transform, "spr_ListTop spr_ListLeft spr_ListRight spr_ListBottom spr_ListBottomLeft spr_ListBottomRight");
+			btnBackToOptionsFromStatsGUI fs = Click<btnBackToOptionsFromStatsGUI>(os.btn_Stats_Back = OptBack(stats), "startClick");
+			fs.menu_Stats = stats;
 			fs.btn_Option = opt;
 
-			GameObject mc2 = O("menu_Credits", ui, 0, 0, false);
-			mc2.Add<UIWidget>();
-			GameObject panel = O("Panel", mc2.transform);
+			GameObject credits = O("menu_Credits", ui, 0, 0, false);
+			credits.Add<UIWidget>();
+			GameObject panel = O("Panel", credits.transform);
 			panel.Box();
 			creditsGUI cp = panel.Add<creditsGUI>();
 			cp.cameraInt = cam;
-			cp.label = B.Label(panel.transform, "txt_credits", "Credits\n\nDesign, code, art and sound:\nthe game's team\n\nThanks for playing!");
+			cp.label = B.Label(panel.transform, "txt_credits", "Credits\nGame design, code, art and sound: the team\nThanks for playing!");
 			Tw<TweenPosition>(cp.label.gameObject).duration = 20f;
 			cp.label.gameObject.Add<HackFontScript>();
-			GameObject cb = OptBack(mc2);
-			cb.OnClick(cb.GetComponent<btnBackToOptionsGUI>(), "startClick");
-			os.btn_Credits_Back = cb;
-			os.btn_Stats_Back = ms.transform.Find("btn_back").gameObject;
-			os.btn_Help_Back = hb;
+			os.btn_Credits_Back = OptBack(credits);
+			os.btn_Credits_Back.OnClick(os.btn_Credits_Back.GetComponent<btnBackToOptionsGUI>(), "startClick");
 
-			// The tutorial shown before the first game, started by its own play button.
-			GameObject mt = O("menu_Tutorial", ui, 0, 0, false);
-			mt.Box(2400, 1536);
-			Tw<TweenAlpha>(mt);
-			B.Sprite(mt.transform, "spr_back");
-			TutorialMenuGUI tm = mt.Add<TutorialMenuGUI>();
-			tm.menu_Options = mt;
-			HelpTexts(stc, Slides(mt, tm));
-			stc.tutorialMenuGUI = tm;
-			GameObject tplay = At(mt.transform, "cont_Panel/cont_SwipePanel/btn_Play");
+			GameObject tut = O("menu_Tutorial", ui, 0, 0, false);
+			tut.Box(2400, 1536);
+			Tw<TweenAlpha>(tut);
+			B.Sprite(tut.transform, "spr_back");
+			TutorialMenuGUI tm = stc.tutorialMenuGUI = tut.Add<TutorialMenuGUI>();
+			tm.menu_Options = tut;
+			HelpTexts(stc, Slides(tut, tm));
+			GameObject tplay = At(tut.transform, "cont_Panel/cont_SwipePanel/btn_Play");
 			tplay.Box();
 			tplay.OnClick(stc, "startGameAfterTutorialClick");
 
-			// One option button a name of the two option lists; the panel shows those of its list.
+			// One option button a name of the two option lists; each list shows its own.
 			var names = new List<string>();
 			foreach (string f in new[] { "options", "options_ingame" })
 			{
@@ -201,29 +188,29 @@ namespace Example
 					case "help":
 						btnHelpGUI h = Click<btnHelpGUI>(b, "startFromOptionMenuClick");
 						h.cont_Buttons = cont;
-						h.menu_Help = mh;
-						h.spr_Back = back.gameObject;
+						h.menu_Help = help;
+						h.spr_Back = back;
 						h.btn_Option = opt;
 						h.btn_back = mback;
-						HelpTexts(h, helpLabels);
+						HelpTexts(h, texts);
 						break;
 					case "gamestats":
 						btnStatsGUI st = Click<btnStatsGUI>(b, "startClick");
 						st.btn_Option = opt;
-						st.menu_Stats = ms;
+						st.menu_Stats = stats;
 						st.menu_Options = menu;
 						st.btn_back = mback;
 						st.cameraInt = cam;
 						st.praf = GameParts.StatsRow;
 						B.Wire(statsFade.onFinished, st, "completeMenuTween");
-						Custom(b, ms);
+						Custom(b, stats);
 						break;
 					case "credits":
 						creditsGUI cr = Click<creditsGUI>(b, "startClick");
-						cr.menu_Credits = mc2;
+						cr.menu_Credits = credits;
 						cr.btn_Option = opt;
 						cr.btn_back = mback;
-						Custom(b, mc2);
+						Custom(b, credits);
 						break;
 					case "login":
 						Click<facebookLoginGUI>(b, "startClick");
@@ -238,14 +225,13 @@ namespace Example
 				}
 			}
 
-			// The quit dialog: the root (stateType 0) and its two answers.
 			GameObject alert = O("Alert", ui);
 			CustomDialog cd = alert.Add<CustomDialog>();
 			cd.parent = alert;
 			cd.cameraInt = cam;
 			cd.txt_title = B.Label(alert.transform, "txt_title");
 			cd.txt_description = B.Label(alert.transform, "txt_description");
-			B.Sprite(alert.transform, "spr_back").width = 1200;
+			B.Sprite(alert.transform, "spr_back");
 			for (int i = 1; i <= 2; i++)
 			{
 				GameObject b = O(i == 1 ? "ok_btn" : "cancel_btn", alert.transform, i == 1 ? -300 : 300, -200);
@@ -256,15 +242,15 @@ namespace Example
 				d.parent = alert;
 			}
 
-			// The in-game score panels and back button.
-			GameObject pl = io.panelLeft = O("pnl_Left", ui);
-			Labels(pl.transform, "txt_Points txt_Multiplier");
-			Tw<TweenAlpha>(B.Sprite(pl.transform, "spr_multiplierBack").gameObject);
-			GameObject pr = io.panelRight = mmr.panelRight = O("pnl_Right", ui);
-			B.Label(pr.transform, "txt_PointsBest");
-			B.Sprite(pr.transform, "spr_star");
+			GameObject left = io.panelLeft = O("pnl_Left", ui);
+			Labels(left.transform, "txt_Points txt_Multiplier");
+			Tw<TweenAlpha>(B.Sprite(left.transform, "spr_multiplierBack").gameObject);
+			GameObject right = io.panelRight = O("pnl_Right", ui);
+			B.Label(right.transform, "txt_PointsBest");
+			B.Sprite(right.transform, "spr_star");
+			// The in-game back button: ingameOption turns it on when a game starts.
 			GameObject ib = io.btn_back = O("btn_back", ui);
-			ib.Box(250, 136);
+			ib.Box();
 			ib.Add<option>().enabled = false;
 			backButtonClick bbc = Click<backButtonClick>(ib, "click");
 			bbc.enabled = false;
@@ -272,30 +258,29 @@ namespace Example
 
 			O("NewTargetRevenge", ui).Add<NewTargetRevenge>();
 			AdMobManager ad = O("AdMobManager", ui).Add<AdMobManager>();
-			ad.AndroidAdUnitID = "admob-banner";
+			ad.AndroidAdUnitID = "banner";
 			ad.UnitsList = new AdMobUnit[0];
 
-			// The summary after a game.
 			Transform sr = Root("SummaryRoot");
 			summaryRoot sum = sr.gameObject.Add<summaryRoot>();
 			sum.cameraInt = Cam("Camera", sr);
 			sum.verticalInterface = mobile;
-			Transform go = (sum.pnl_GameOver = O("pnl_GameOver", sr)).transform;
-			sum.txt_ScoreT = B.Label(go, "txt_ScoreT", "Score");
-			sum.spr_starTop = B.Sprite(go, "spr_starTop").gameObject;
-			sum.txt_Score = B.Label(go, "txt_Score");
-			sum.txt_BestScoreT = B.Label(go, "txt_BestScoreT", "Best");
-			sum.spr_starBottom = B.Sprite(go, "spr_starBottom").gameObject;
-			sum.txt_BestScore = B.Label(go, "txt_BestScore");
-			sum.txt_NewBest = B.Label(go, "txt_NewBest", "New best!");
-			Summary<summ_MenuButton>(go, "btn_Menu", sr);
+			Transform over = (sum.pnl_GameOver = O("pnl_GameOver", sr)).transform;
+			sum.txt_ScoreT = B.Label(over, "txt_ScoreT", "Score");
+			sum.spr_starTop = B.Sprite(over, "spr_starTop").gameObject;
+			sum.txt_Score = B.Label(over, "txt_Score");
+			sum.txt_BestScoreT = B.Label(over, "txt_BestScoreT", "Best");
+			sum.spr_starBottom = B.Sprite(over, "spr_starBottom").gameObject;
+			sum.txt_BestScore = B.Label(over, "txt_BestScore");
+			sum.txt_NewBest = B.Label(over, "txt_NewBest", "New best!");
+			Summary<summ_MenuButton>(over, "btn_Menu");
 			sum.pnl_Leaderboard = O("pnl_Leaderboard", sr);
 			mmr.btn_Leaderboard1 = Board("btn_Leaderboard1", sum.pnl_Leaderboard.transform, 0, 0);
 			sum.pnl_PlayAgain = O("pnl_PlayAgain", sr);
-			Summary<summ_PlayAgainButton>(sum.pnl_PlayAgain.transform, "btn_PlayAgain", sr);
-			Summary<summ_ShareButton>(sum.pnl_PlayAgain.transform, "btn_Share", sr);
+			Summary<summ_PlayAgainButton>(sum.pnl_PlayAgain.transform, "btn_PlayAgain");
+			Summary<summ_ShareButton>(sum.pnl_PlayAgain.transform, "btn_Share");
 			sum.pnl_RemoveAds = O("pnl_RemoveAds", sr);
-			Summary<summ_RemoveAdsButton>(sum.pnl_RemoveAds.transform, "btn_RemoveAds", sr);
+			Summary<summ_RemoveAdsButton>(sum.pnl_RemoveAds.transform, "btn_RemoveAds");
 			Tw<TweenAlpha>(sum.spr_fader = B.Sprite(sr, "spr_fader").gameObject);
 
 			GameObject music = B.Obj("Music");
@@ -305,7 +290,7 @@ namespace Example
 			if (debug) B.Obj("rootScript").Add<rootScript>();
 		}
 
-		/// <summary>A root of NGUI units: scaled so that the camera's orthographic size maps them to pixels.</summary>
+		/// <summary>A root of NGUI units, scaled so that its camera's orthographicSize maps them to pixels.</summary>
 		static Transform Root(string name)
 		{
 			Transform t = B.Obj(name).transform;
@@ -333,7 +318,7 @@ namespace Example
 			return g.Add<UICamera>();
 		}
 
-		/// <summary>A tween as the scene holds it: stopped until the code plays it, a position tween resting where its object is.</summary>
+		/// <summary>A tween as the scene holds it: stopped until played, a position tween resting where its object is.</summary>
 		static T Tw<T>(GameObject go) where T : UITweener
 		{
 			T t = go.Add<T>();
@@ -356,7 +341,7 @@ namespace Example
 			B.Wire(e.onHoverOut, target, outMethod);
 		}
 
-		/// <summary>A main-menu leaderboard panel: five rows, the player and target backs, the PC list.</summary>
+		/// <summary>A leaderboard panel of the main menu or summary: five rows, the player and target backs, the PC list.</summary>
 		static GameObject Board(string name, Transform parent, float x, float y)
 		{
 			GameObject b = O(name, parent, x, y);
@@ -377,7 +362,7 @@ namespace Example
 		static GameObject MenuBack(GameObject menu, GameObject three, GameObject lb)
 		{
 			GameObject b = O("btn_back", menu.transform);
-			b.Box(250, 136);
+			b.Box();
 			Tw<TweenPosition>(b);
 			backToMMGUI s = Click<backToMMGUI>(b, "startClick");
 			s.cont_ThreeMenus = three;
@@ -388,17 +373,17 @@ namespace Example
 		static GameObject Tab(GameObject menu, string name, MonoBehaviour target, string method)
 		{
 			GameObject b = O(name, menu.transform);
-			b.Box(400, 100);
+			b.Box();
 			b.OnClick(target, method);
 			foreach (string s in new[] { "spr_up", "spr_down" }) B.Label(At(b.transform, s).transform, "Label").gameObject.Add<UILocalize>();
 			return b;
 		}
 
-		/// <summary>A back button that shows the option buttons again, hiding menu.</summary>
+		/// <summary>A back button that shows the option buttons again and hides menu.</summary>
 		static GameObject OptBack(GameObject menu)
 		{
 			GameObject b = O("btn_back", menu.transform);
-			b.Box(250, 136);
+			b.Box();
 			btnBackToOptionsGUI s = b.Add<btnBackToOptionsGUI>();
 			s.cont_Buttons = cont;
 			s.menu_Help = menu;
@@ -408,14 +393,14 @@ namespace Example
 			return b;
 		}
 
-		/// <summary>The help pages (help menu and tutorial): two halves a page, each with a text and a demo slot; the dots.</summary>
+		/// <summary>The pages of help or tutorial (g): each half of each page with its text and demo slot, and the dots.</summary>
 		static UILabel[] Slides(GameObject m, dynamic g)
 		{
 			Transform sw = At(m.transform, "cont_Panel/cont_SwipePanel").transform;
 			g.panelSlide = sw.parent.gameObject;
 			sw.parent.gameObject.Add<UIPanel>();
 			Tw<TweenPosition>(sw.gameObject);
-			var labels = new UILabel[4];
+			var texts = new UILabel[4];
 			var slots = new GameObject[4];
 			int i = 0;
 			foreach (string side in new[] { "cont_LeftHelp", "cont_RightHelp" })
@@ -423,7 +408,7 @@ namespace Example
 				{
 					GameObject h = At(sw, side + "/" + half);
 					Tw<TweenPosition>(h);
-					labels[i] = B.Label(h.transform, "txt_" + half.Substring(5) + "Help" + side[5]);
+					texts[i] = B.Label(h.transform, "txt_" + half.Substring(5) + "Help" + side[5]);
 					slots[i++] = O("cont_Tutorial", h.transform);
 				}
 			g.tutorial1 = slots[0];
@@ -435,13 +420,13 @@ namespace Example
 			g.btn_Option = opt;
 			g.menuHelp = m;
 			GameObject dot = B.Sprite(m.transform, "spr_dot").gameObject;
-			dot.Box(60, 60);
+			dot.Box();
 			dot.OnClick((MonoBehaviour)g, "ButtonDotOnClick");
 			B.Sprite(m.transform, "spr_dotSel");
-			return labels;
+			return texts;
 		}
 
-		/// <summary>The four help texts: up and down of the first page (left), then of the second (right).</summary>
+		/// <summary>The help texts of the first page (left, up and down), then of the second (right).</summary>
 		static void HelpTexts(dynamic s, UILabel[] l)
 		{
 			s.txt_UpHelpL = l[0];
@@ -450,12 +435,11 @@ namespace Example
 			s.txt_DownHelpR = l[3];
 		}
 
-		/// <summary>The knob of an on/off button: tapped or dragged, with hover.</summary>
+		/// <summary>The knob of an on/off option: tapped, or dragged while hovered.</summary>
 		static GameObject Toggle(GameObject b)
 		{
-			GameObject t = O("spr_toggle", b.transform, 769, 89);
-			t.Add<UISprite>().spriteName = "toggle";
-			t.Box(100, 100);
+			GameObject t = B.Sprite(b.transform, "spr_toggle").gameObject;
+			t.Box();
 			toggle_modGUI m = Click<toggle_modGUI>(t, "setToggleClick");
 			m.cameraInt = cam;
 			Hover(t, m, "hoverOver", "hoverOut");
@@ -469,11 +453,12 @@ namespace Example
 			c.menu_Visibling = menu;
 		}
 
-		static void Summary<T>(Transform p, string name, Transform root) where T : MonoBehaviour
+		/// <summary>A summary button; its OnClick is NGUI's message, its m_summaryRoot the summary.</summary>
+		static void Summary<T>(Transform p, string name) where T : MonoBehaviour
 		{
 			GameObject b = O(name, p);
 			b.Box();
-			((dynamic)b.Add<T>()).m_summaryRoot = root.gameObject;
+			((dynamic)b.Add<T>()).m_summaryRoot = p.root.gameObject;
 		}
 	}
 }

@@ -14,12 +14,7 @@ namespace Example
 				board = new GameObject("leaderBoardGUI"), achievs = new GameObject("achievementsGUI"), player = new GameObject("playerGUI"),
 				options = new GameObject("optionsGUI"), help = new GameObject("helpGUI"), stats = new GameObject("gameStatsGUI"),
 				credits = new GameObject("creditsGUI");
-			// gameIntroGUI starts first: it finds its text, which mainMenuGUI's Start hides through startGUI.
 			intro.Add<gameIntroGUI>().startGUI = start;
-			mainMenuGUI m = main.Add<mainMenuGUI>();
-			m.startGUI = start;
-			m.playerGUI = player;
-			m.optionsGUI = options;
 			startGUI s = start.Add<startGUI>();
 			s.gameIntroGUI = intro;
 			s.leaderBoardGUI = board;
@@ -40,6 +35,11 @@ namespace Example
 			help.Add<helpGUI>().optionsGUI = options;
 			stats.Add<gameStatsGUI>().startGUI = options; // the options show it, so its back returns there
 			credits.Add<creditsGUI>().optionsGUI = options;
+			// The main menu starts last: the screens have found their texts and made their tweens when it hides them.
+			mainMenuGUI m = main.Add<mainMenuGUI>();
+			m.startGUI = start;
+			m.playerGUI = player;
+			m.optionsGUI = options;
 			Text(null, "GUI Text", "Make poker hands from the deal");
 			Text(null, "GUI Text help", "Help");
 			Text(null, "GUI Text Status", "Game stats");

@@ -184,7 +184,7 @@ namespace UnityEngine
 
 		static void Each(string message)
 		{
-			foreach (Behaviour b in Running()) if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Message(b, message);
+			foreach (Behaviour b in Running()) if (b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Message(b, message);
 		}
 
 		/// <summary>Runs a coroutine to its next yield and records what it waits for.</summary>
