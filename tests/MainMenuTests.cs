@@ -19,7 +19,7 @@ namespace Game.Tests
 			Assert.Contains("pref_lineLeaderboard_1/txt_Name: Needles", output);
 			Assert.Contains("Alert/txt_title: Quit", output);
 			Assert.Contains("Alert/txt_description: Do you want to quit the game?", output);
-			Assert.Matches("UI Root/Alert: active[^\\n]*\\n(  [^\\n]*\\n)*[^\\n]*Alert: inactive", output);
+			Assert.Matches("(?s)UI Root/Alert: active.*UI Root/Alert: inactive", output);
 			Assert.EndsWith("quit\n", output.Replace("\r", ""));
 			Assert.Equal(0, exit);
 		}
