@@ -13,8 +13,8 @@ namespace Example
 
 		public static void BuildGame()
 		{
-			// One root for the camera and the board: the device finds the camera that sees the cards there
-			// (Camera.main wants the tag MainCamera; this camera carries GameCamera).
+			// The camera shares a root with the board, where the device looks for the camera that sees the
+			// cards (Camera.main wants the tag MainCamera; this one carries GameCamera).
 			Transform root = Build.Obj("Game").transform;
 			GameObject board = Build.Obj("GamePrefab", root);
 			Build.Obj("cards_cont", board.transform);
@@ -25,7 +25,7 @@ namespace Example
 			cam.Add<AudioSource>();
 			MinigameScript game = cam.Add<MinigameScript>();
 			foreach (var f in typeof(MinigameScript).GetFields())
-				if (f.FieldType == typeof(AudioClip)) f.SetValue(game, Build.Clip(f.Name));
+				if (f.FieldType == typeof(AudioClip)) f.SetValue(game, Build.Clip(f.Name.Replace("m_", "")));
 			game.m_GameContainer = board;
 			game.m_Front = Build.Obj("front", board.transform);
 			game.m_Front.Add<SpriteRenderer>();
@@ -48,24 +48,22 @@ namespace Example
 			foreach (string p in paths.Split(' ')) At(root, p).Add<T>();
 		}
 
-		static TweenAlpha Fade(GameObject go)
+		/// <summary>A fade out after a second; the game keeps a popup for its duration plus delay.</summary>
+		static void Fade(GameObject go)
 		{
 			TweenAlpha ta = go.Add<TweenAlpha>();
 			ta.from = 1f;
 			ta.to = 0f;
 			ta.duration = 1f;
 			ta.delay = 1f;
-			return ta;
 		}
-
-		static GameObject Asset(GameObject go) { return Engine.MakeAsset(go); }
 
 		static GameObject FadingLabel(string name)
 		{
 			GameObject go = Build.Obj(name);
 			go.Add<UILabel>();
 			Fade(go);
-			return Asset(go);
+			return Engine.MakeAsset(go);
 		}
 
 		static void Popups(MinigameScript game)
@@ -73,7 +71,7 @@ namespace Example
 			GameObject hand = Build.Obj("popup_hand");
 			Fade(Build.Label(hand.transform, "LeftText").gameObject);
 			Build.Label(hand.transform, "RightText");
-			game.m_popupPrefab = Asset(hand);
+			game.m_popupPrefab = Engine.MakeAsset(hand);
 			game.m_multiplierUpPrefab = FadingLabel("popup_multiplier");
 			game.m_loosePrefab = FadingLabel("popup_loose");
 
@@ -84,7 +82,7 @@ namespace Example
 			apc.Title = Build.Label(ach.transform, "txt_title");
 			apc.Description = Build.Label(ach.transform, "txt_description");
 			apc.TimeToShow = 2f;
-			game.AchievementPopUpPrefab = Asset(ach);
+			game.AchievementPopUpPrefab = Engine.MakeAsset(ach);
 
 			GameObject dialog = Build.Obj("dialog_name");
 			DialogWindowUI dw = dialog.Add<DialogWindowUI>();
@@ -94,7 +92,7 @@ namespace Example
 			GameObject ok = Build.Obj("btn_OK", dialog.transform, 0f, -100f);
 			ok.Box();
 			ok.OnClick(dw, "okBtnClick");
-			game.DialogWindowPrefab = Asset(dialog);
+			game.DialogWindowPrefab = Engine.MakeAsset(dialog);
 		}
 
 		static void Card()
@@ -140,19 +138,19 @@ namespace Example
 			ach.Box(1200f, 300f);
 			Each<UILabel>(ach.transform, "txt_title txt_description");
 			Each<UISprite>(ach.transform, "cont_Icon/spr_iconOn cont_Icon/spr_iconOff cont_tick/spr_tickOn cont_tick/spr_tickOff spr_grey");
-			AchievementRow = Asset(ach);
+			AchievementRow = Engine.MakeAsset(ach);
 
 			GameObject stats = Build.Obj("row_stats");
 			Each<UILabel>(stats.transform, "txt_name txt_value");
 			Build.Sprite(stats.transform, "spr_line");
-			StatsRow = Asset(stats);
+			StatsRow = Engine.MakeAsset(stats);
 
 			GameObject lb = Build.Obj("row_leaderboard");
 			lb.Add<UIWidget>();
 			lb.Box(1272f, 100f);
 			Each<UILabel>(lb.transform, "txt_num txt_name txt_value");
 			Each<UISprite>(lb.transform, "spr_player spr_target target_spr");
-			LeaderboardRow = Asset(lb);
+			LeaderboardRow = Engine.MakeAsset(lb);
 		}
 	}
 }

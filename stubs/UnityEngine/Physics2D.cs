@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine's Physics2D and RaycastHit2D: rays against the enabled BoxCollider2Ds
 // of active objects (the Ignore Raycast layer left out); the nearest hit wins, and among equally
-// near ones the one nearest the camera (lowest z).
+// near ones the one nearest the camera (lowest z), and at the same z the one made last.
 namespace UnityEngine
 {
 	public struct RaycastHit2D
@@ -22,7 +22,7 @@ namespace UnityEngine
 				if (!box.enabled || box.gameObject.layer == IgnoreRaycastLayer) continue;
 				float d = box.Hit(origin, dir);
 				if (d < 0f) continue;
-				if (best.collider == null || d < best.distance || (d == best.distance && box.transform.position.z < best.collider.transform.position.z))
+				if (best.collider == null || d < best.distance || (d == best.distance && box.transform.position.z <= best.collider.transform.position.z))
 					best = new RaycastHit2D { collider = box, distance = d };
 			}
 			return best;
