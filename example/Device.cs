@@ -41,6 +41,10 @@ namespace Example
 					else Active(nt[0]).GetComponent<UIInput>().Type(nt.Length > 1 ? nt[1] : "");
 					Frames(1);
 					break;
+				case "screen": // the display switched outside the game, as Alt+Enter does
+					Screen.fullScreen = rest == "full";
+					Frames(1);
+					break;
 				case "dump": Dump(); break;
 				case "show": Show(rest); break;
 				case "quit": return false;
@@ -126,9 +130,10 @@ namespace Example
 		static void Show(string name)
 		{
 			GameObject g = Find(name, false);
-			Vector3 p = g.transform.localPosition;
+			Vector3 p = g.transform.localPosition, s = g.transform.localScale;
 			Engine.Out(PathOf(g.transform) + ": " + (g.activeInHierarchy ? "active" : "inactive")
-				+ string.Format(CultureInfo.InvariantCulture, " at ({0:0.##}, {1:0.##}, {2:0.##})", p.x, p.y, p.z));
+				+ string.Format(CultureInfo.InvariantCulture, " at ({0:0.##}, {1:0.##}, {2:0.##})", p.x, p.y, p.z)
+				+ (s == Vector3.one ? "" : string.Format(CultureInfo.InvariantCulture, " scale ({0:0.###}, {1:0.###}, {2:0.###})", s.x, s.y, s.z)));
 			string text = Shown(g);
 			if (text != null) Engine.Out("  text: " + OneLine(text));
 			var sprite = g.GetComponent<UISprite>();

@@ -124,7 +124,8 @@ namespace Example
 				Transform c = Build.Obj("container", t.transform).transform;
 				foreach (string p in ("hand b2_card b3_card ba_card bk_card c2_card ca_card ck_card p10_card p2_card p3_card p6_card pa_card x2_card xa_card "
 					+ "backSpr/mainBack_card backSpr/ck_card backSpr2/mainBack_card backSpr2/cq_card backSpr3/mainBack_card backSpr3/ca_card "
-					+ "backSpr4/mainBack_card backSpr4/x5_card twopairs_task/tickgreen fourofkinds_task/tickgreen").Split(' ')) At(c, p);
+					+ "backSpr4/mainBack_card backSpr4/x5_card twopairs_task/tickgreen fourofkinds_task/tickgreen "
+					+ "flush_task straight_task threeofkind_task fullhouse_task straightflush_task royalstraight_task royalflush_task").Split(' ')) At(c, p);
 				Each<UILabel>(c, "popUp/LeftText popUp/RightText popUp2/LeftText popUp2/RightText");
 				foreach (UILabel l in c.GetComponentsInChildren<UILabel>()) Fade(l.gameObject);
 				Build.Label(c, "description_txt");

@@ -18,7 +18,10 @@ public class rootScript : MonoBehaviour
     {
         if (GUI.Button(new Rect(10, 30, 100, 20), "restart"))
         {
-            // Drawn and checked on every OnGUI call, in the top-left corner.
+            // Drawn and checked on every OnGUI call, in the top-left corner. restart deals by name
+            // into what it hid last time, so both are shown first, as ResetMinigame does.
+            GameObject.Find("GamePrefab").transform.FindChild("cards_cont").gameObject.SetActive(true);
+            GameObject.Find("UI Root").transform.FindChild("tasks_cont").gameObject.SetActive(true);
             CardManager.Instance.restart(true);
         }
     }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's Screen: the window's size in pixels and full-screen state. The start
-// program gives the display's size with SetSize; SetResolution changes the window like a player would.
+// program gives the display's size with SetSize; SetResolution changes the window like a player would, and prints it.
 namespace UnityEngine
 {
 	public struct Resolution
@@ -14,7 +14,8 @@ namespace UnityEngine
 
 		public static int width { get; private set; } = 1024;
 		public static int height { get; private set; } = 768;
-		public static bool fullScreen { get; set; } = true;
+		static bool full = true;
+		public static bool fullScreen { get { return full; } set { SetResolution(width, height, value); } }
 
 		/// <summary>The display's modes; this display has one, its own size.</summary>
 		public static Resolution[] resolutions { get { return new[] { display }; } }
@@ -26,11 +27,14 @@ namespace UnityEngine
 			height = h;
 		}
 
-		public static void SetResolution(int w, int h, bool full)
+		/// <summary>Switches the display; a change of size or mode is printed (`screen: 1024x768 window`).</summary>
+		public static void SetResolution(int w, int h, bool fullScreen)
 		{
+			if (w == width && h == height && fullScreen == full) return;
 			width = w;
 			height = h;
-			fullScreen = full;
+			full = fullScreen;
+			Engine.Out("screen: " + w + "x" + h + (full ? " full" : " window"));
 		}
 	}
 }
