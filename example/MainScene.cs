@@ -24,6 +24,8 @@ namespace Example
 			mmr.cameraFilterPoUpInt = Cam("CameraPopUp", ui);
 			mmr.statsJSONfile = B.Text("stats");
 			mmr.achievsJSONfile = B.Text("achievements");
+			// Play Games' console: each achievement counts valueMax steps.
+			foreach (JsonData a in JsonMapper.ToObject(mmr.achievsJSONfile.text)["arrs"]) GooglePlayGames.PlayGamesPlatform.TotalSteps[(string)a["androidID"]] = (int)a["valueMax"];
 			mmr.verticalInterfaceInEditor = mobile;
 			GameObject bg = mmr.spr_globalBg = B.Sprite(ui, "spr_globalBg").gameObject;
 			Tw<TweenPosition>(bg);

@@ -883,10 +883,9 @@ public class MinigameBase : MonoBehaviour
             Singleton<GameManager>.Instance.LeaderboardManager.RemoveZeros();
         }
 
-    	// The profile best is updated or the leaderboard reloaded, and the summary saved with
-    	// ShowSummaryTime, before the score is set and the summary is shown.
-    	setNewPlayerScores((int)m_points);
+    	// The summary compares the score with the old best before the profile best is updated.
     	m_summaryRoot.SetScore((int)m_points);
+    	setNewPlayerScores((int)m_points);
     	Invoke ("ShowSummary", 0);
 
         Singleton<GameManager>.Instance.EventManager.CallOnLeaderboardChangeEvent(new EventData("OnLeaderboardChangeEvent"));

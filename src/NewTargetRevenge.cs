@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using Profile;
 
 /// <summary>
@@ -12,8 +13,10 @@ public class NewTargetRevenge : MonoBehaviour {
 	public int targetScores;
 	public bool isRevenge;
 
-	void Start () 
+	IEnumerator Start () 
 	{
+		// On the phone the leaderboard arrives from Play Games some frames after sign-in.
+		while(Profile.ProfileManager.Instance.currentProfile().getLeaderboardDataLocal(false) == null) yield return null;
 		InitNewTarget();
 	}
 

@@ -19,7 +19,7 @@ namespace Game.Tests
 			// The first commit reads the profile in SoundManager.Awake, before there is one: that one failure only.
 			Assert.Single(Regex.Matches(output, "exception:"));
 			Assert.Contains("(at SoundManager.Awake)", output);
-			Assert.Contains("url: window.open http:\\www.moregames.example", output);
+			Assert.Contains("url: window.open http://www.moregames.example", output);
 			Assert.Contains("button: Bob", output);
 			Assert.DoesNotContain("button: Ann", output);
 			Assert.Contains("GUI Text: Make poker hands from the deal", output);

@@ -21,7 +21,7 @@ namespace Localization_s
 
 		public static string getMoreGamesURL() 
 		{ 
-			return "http:\\www.moregames.example"; 
+			return "http://www.moregames.example"; 
 		}
 		
 		#endregion
