@@ -10,7 +10,7 @@ namespace Game.Tests
 	public class ServicesTests
 	{
 		// Seed 1's deal played to game over with 400 points.
-		const string Moves = "47 69,36 25,58 35,46 35,45 05,44 57,35 05,34 43,04 43,57 43,33 03,56 03,55 15,69 32,25 42,32 15,14 42,31 24,13 68,30 68,24 68,"
+		internal const string Moves = "47 69,36 25,58 35,46 35,45 05,44 57,35 05,34 43,04 43,57 43,33 03,56 03,55 15,69 32,25 42,32 15,14 42,31 24,13 68,30 68,24 68,"
 			+ "54 23,53 03,12 52,67 11,66 11,65 11,42 64,63 11,52 41,23 62,22 10,03 51,02 10,10 01,21 62,62 20,01 61,41 00,40 60,50 60";
 		const string Begin = "click btn_Play; wait 2; click cont_SwipePanel/btn_Play; wait 3; ";
 		static readonly string Play = Begin + "drag " + Moves.Replace(",", "; wait 1; drag ") + "; wait 4";
