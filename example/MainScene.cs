@@ -108,8 +108,8 @@ namespace Example
 			lmg.btn_Leaderboard = lb;
 			lmg.spr_back = B.Sprite(ml.transform, "spr_back").gameObject;
 			lmg.cameraInt = cam;
-			lmg.btn_All = Tab(ml, "btn_All", lmg, "allBtnClick");
-			lmg.btn_facebook = Tab(ml, "btn_facebook", lmg, "facebookBtnClick");
+			lmg.btn_All = Tab(ml, "btn_All", lmg, "allBtnClick", "");
+			lmg.btn_facebook = Tab(ml, "btn_facebook", lmg, "facebookBtnClick", "FacebookLeaderBoard");
 			Objs(ml.transform, "spr_ListTop spr_ListBottom spr_ListBottomLeft spr_ListBottomRight spr_ListLeft spr_ListRight");
 			foreach (string s in new[] { "cont_top_1", "cont_top_2", "cont_down_1", "cont_down_2" })
 			{
@@ -372,12 +372,12 @@ namespace Example
 			return b;
 		}
 
-		static GameObject Tab(GameObject menu, string name, MonoBehaviour target, string method)
+		static GameObject Tab(GameObject menu, string name, MonoBehaviour target, string method, string key)
 		{
 			GameObject b = O(name, menu.transform);
 			b.Box();
 			b.OnClick(target, method);
-			foreach (string s in new[] { "spr_up", "spr_down" }) B.Label(At(b.transform, s).transform, "Label").gameObject.Add<UILocalize>();
+			foreach (string s in new[] { "spr_up", "spr_down" }) B.Label(At(b.transform, s).transform, "Label").gameObject.Add<UILocalize>().key = key;
 			return b;
 		}
 

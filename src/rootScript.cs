@@ -18,11 +18,14 @@ public class rootScript : MonoBehaviour
     {
         if (GUI.Button(new Rect(10, 30, 100, 20), "restart"))
         {
-            // Drawn and checked on every OnGUI call, in the top-left corner. restart deals by name
-            // into what it hid last time, so both are shown first, as ResetMinigame does.
+            // Drawn and checked on every OnGUI call, in the top-left corner.
+            // The board and the task list are shown before and after the restart, as ResetMinigame does:
+            // the restart deals into them by name and hides them at its end.
             GameObject.Find("GamePrefab").transform.FindChild("cards_cont").gameObject.SetActive(true);
             GameObject.Find("UI Root").transform.FindChild("tasks_cont").gameObject.SetActive(true);
             CardManager.Instance.restart(true);
+            GameObject.Find("GamePrefab").transform.FindChild("cards_cont").gameObject.SetActive(true);
+            GameObject.Find("UI Root").transform.FindChild("tasks_cont").gameObject.SetActive(true);
         }
     }
 }

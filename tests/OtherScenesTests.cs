@@ -30,14 +30,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void DebugRestartDealsAgainEachTime()
+		public void DebugRestartDealsAgainEachTimeAndTheNewDealCanBePlayed()
 		{
-			string output = Start.Run("wait 1; show 69; button restart; wait 1; show 69; button restart; wait 1; show 69; show cards_cont", "--scene", "debug", "--seed", "1");
+			string output = Start.Run("wait 1; show 69; button restart; wait 1; show 69; click btn_Play; wait 2; click cont_SwipePanel/btn_Play; wait 3; " +
+				"button restart; wait 1; show 69; drag 58 69; wait 1; show 58", "--scene", "debug", "--seed", "1234");
 			Assert.DoesNotContain("exception:", output);
+			Assert.DoesNotContain("error:", output);
 			string[] faces = Regex.Matches(output, "cards_cont/69: .*\n  children: back (\\w+)").Select(m => m.Groups[1].Value).ToArray();
 			Assert.Equal(3, faces.Length);
 			Assert.Equal(3, faces.Distinct().Count());
-			Assert.Matches("cards_cont: inactive at .*\n  children: 00 .* 69 empty Card 0 .* empty Card 6\n", output.Replace("\r", ""));
+			Assert.Contains("cards_cont/69/58: active", output);
 		}
 
 		[Fact]

@@ -61,6 +61,7 @@ namespace Game.Tests
 			Assert.Contains("row_leaderboard(Clone): active at (121, 0, 0)\n  children: txt_num txt_name txt_value spr_player\n", o);
 			Assert.Contains(Row + "num: 1\n" + "UI Root/cont_ThreeMenus/menu_Leaderboard/" + Row + "name: " + Environment.UserName + "\n", o);
 			Assert.Contains(Row + "value: 400", o);
+			Assert.Contains("menu_Leaderboard/btn_facebook/spr_down/Label: Facebook\n", o);
 			Assert.Contains("UI Root/cont_ThreeMenus: active at (0, 0, 0)", o);
 			Assert.Contains("txt_PointsBest: active at (0, 0, 0)\n  text: 400\n", o);
 		}
