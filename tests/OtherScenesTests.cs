@@ -51,7 +51,7 @@ namespace Game.Tests
 			string[] equipped = Regex.Matches(output, "InvEquipment: (.*)").Select(m => m.Groups[1].Value.Trim()).ToArray();
 			Assert.Equal(2, equipped.Length);
 			// Sword 1..10, Chainmail 11..20, Boots 26..35 in the scene's database.
-			Match m = Regex.Match(equipped[0], "^Weapon=\\w+ Sword \\(level (\\d+)\\), Body=\\w+ Chainmail \\(level (\\d+)\\), Boots=\\w+ Boots \\(level (\\d+)\\)$");
+			Match m = Regex.Match(equipped[0], "^Hand=\\w+ Sword \\(level (\\d+)\\), Torso=\\w+ Chainmail \\(level (\\d+)\\), Feet=\\w+ Boots \\(level (\\d+)\\)$");
 			Assert.True(m.Success, equipped[0]);
 			Assert.InRange(int.Parse(m.Groups[1].Value), 1, 10);
 			Assert.InRange(int.Parse(m.Groups[2].Value), 11, 20);

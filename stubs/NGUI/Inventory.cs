@@ -7,7 +7,7 @@ using UnityEngine;
 [Serializable]
 public class InvBaseItem
 {
-	public enum Slot { None, Weapon, Shield, Body, Shoulders, Bracers, Boots, Trinket, _LastDoNotUse }
+	public enum Slot { None, Hand, OffHand, Torso, Shoulder, Wrist, Feet, Finger }
 
 	public int id16;
 	public string name;
@@ -18,10 +18,10 @@ public class InvBaseItem
 [Serializable]
 public class InvGameItem
 {
-	public enum Quality { Broken, Cursed, Damaged, Worn, Sturdy, Polished, Improved, Crafted, Superior, Enchanted, Epic, Legendary, _LastDoNotUse }
+	public enum Quality { Ruined, Poor, Chipped, Used, Plain, Fine, Good, Choice, Superb, Rare, Heroic, Mythic }
 
 	int mBaseItemID;
-	public Quality quality = Quality.Sturdy;
+	public Quality quality;
 	public int itemLevel = 1;
 	public InvBaseItem baseItem;
 
@@ -51,10 +51,8 @@ public class InvDatabase : MonoBehaviour
 
 public class InvEquipment : MonoBehaviour
 {
+	/// <summary>One item a slot (Hand first), null where none is equipped.</summary>
 	InvGameItem[] mItems;
-
-	/// <summary>One item a slot (Weapon first), null where none is equipped.</summary>
-	public InvGameItem[] equippedItems { get { return mItems; } }
 
 	/// <summary>Puts item in its slot and returns the one it replaces; an item without a slot is returned unequipped.</summary>
 	public InvGameItem Equip(InvGameItem item)
@@ -65,7 +63,7 @@ public class InvEquipment : MonoBehaviour
 			Debug.LogWarning("Can't equip item " + item.baseItemID + ": it has no slot");
 			return item;
 		}
-		if (mItems == null) mItems = new InvGameItem[(int)InvBaseItem.Slot._LastDoNotUse - 1];
+		if (mItems == null) mItems = new InvGameItem[Enum.GetValues(typeof(InvBaseItem.Slot)).Length - 1];
 		int index = (int)item.baseItem.slot - 1;
 		InvGameItem prev = mItems[index];
 		mItems[index] = item;

@@ -80,29 +80,25 @@ public class UIInput : MonoBehaviour
 	}
 }
 
-/// <summary>A handler an NGUI event list calls: a method of a MonoBehaviour by name, or a callback.</summary>
+/// <summary>A handler an NGUI event list calls: a method of a MonoBehaviour by name.</summary>
 [Serializable]
 public class EventDelegate
 {
-	public delegate void Callback();
-
 	public MonoBehaviour target;
 	public string methodName;
-	Callback mCallback;
 
+	/// <summary>For Instantiate, which copies the handler.</summary>
 	public EventDelegate() { }
 	public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
-	public EventDelegate(Callback call) { mCallback = call; }
 
-	/// <summary>A callback, or a live and enabled target.</summary>
-	public bool isEnabled { get { return mCallback != null || (target != null && target.enabled); } }
+	/// <summary>A live and enabled target.</summary>
+	public bool isEnabled { get { return target != null && target.enabled; } }
 
 	public void Execute()
 	{
-		if (mCallback != null) { mCallback(); return; }
 		if (target == null || string.IsNullOrEmpty(methodName)) return;
 		MethodInfo m = Engine.FindMethod(target.GetType(), methodName);
-		if (m == null) Debug.LogError("Could not find method '" + methodName + "' on " + target.GetType().Name);
+		if (m == null) Debug.LogError("no method '" + methodName + "' on " + target.GetType().Name);
 		else Engine.Call(target, m);
 	}
 

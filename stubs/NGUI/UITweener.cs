@@ -1,5 +1,5 @@
-// Stand-in for NGUI's tweens: UITweener moves a value from `from` to `to` over game time while it is
-// enabled (delay, easing, Once/Loop/PingPong) and runs onFinished when a Once tween ends;
+// Stand-in for NGUI's tweens: UITweener moves a value linearly from `from` to `to` over game time while
+// it is enabled, once, after its delay, and runs onFinished when it ends;
 // TweenPosition (local position) and TweenAlpha (alpha of the widget/panel or sprite on the object).
 using System;
 using System.Collections.Generic;
@@ -7,11 +7,6 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
-	public enum Style { Once, Loop, PingPong }
-
-	public Method method;
-	public Style style;
 	public float delay, duration = 1f;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	[NonSerialized] bool mStarted;
@@ -23,20 +18,14 @@ public abstract class UITweener : MonoBehaviour
 		if (!mStarted) { delta = 0f; mStarted = true; mStartTime = Time.time + delay; }
 		if (Time.time < mStartTime) return;
 		mFactor += duration > 0f ? mDir * delta / duration : mDir;
-		if (style == Style.Loop) { if (mFactor > 1f || mFactor < 0f) mFactor -= Mathf.FloorToInt(mFactor); }
-		else if (style == Style.PingPong && (mFactor > 1f || mFactor < 0f))
-		{
-			mFactor = mFactor > 1f ? 2f - mFactor : -mFactor;
-			mDir = -mDir;
-		}
-		if (style == Style.Once && (duration <= 0f || mFactor > 1f || mFactor < 0f))
+		if (duration <= 0f || mFactor > 1f || mFactor < 0f)
 		{
 			mFactor = Mathf.Clamp01(mFactor);
-			Sample();
+			OnUpdate(mFactor);
 			enabled = false;
 			EventDelegate.Execute(onFinished);
 		}
-		else Sample();
+		else OnUpdate(mFactor);
 	}
 
 	/// <summary>Plays towards `to` (or back towards `from`); a stopped tween starts over its delay.</summary>
@@ -55,16 +44,7 @@ public abstract class UITweener : MonoBehaviour
 	{
 		mStarted = false;
 		mFactor = mDir < 0f ? 1f : 0f;
-		Sample();
-	}
-
-	void Sample()
-	{
-		float f = mFactor;
-		if (method == Method.EaseIn) f = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - f));
-		else if (method == Method.EaseOut) f = Mathf.Sin(0.5f * Mathf.PI * f);
-		else if (method == Method.EaseInOut) f -= Mathf.Sin(2f * Mathf.PI * f) / (2f * Mathf.PI);
-		OnUpdate(f);
+		OnUpdate(mFactor);
 	}
 
 	protected abstract void OnUpdate(float factor);

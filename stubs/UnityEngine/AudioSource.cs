@@ -17,7 +17,7 @@ namespace UnityEngine
 		bool CanPlay()
 		{
 			if (enabled && gameObject.activeInHierarchy) return true;
-			Debug.LogWarning("Can not play a disabled audio source");
+			Debug.LogWarning("audio source on " + gameObject.name + " is off: nothing played");
 			return false;
 		}
 
@@ -30,7 +30,7 @@ namespace UnityEngine
 
 		public void PlayOneShot(AudioClip oneShot)
 		{
-			if (oneShot == null) { Debug.LogError("PlayOneShot was called with a null AudioClip."); return; }
+			if (oneShot == null) { Debug.LogError("PlayOneShot on " + gameObject.name + ": no clip"); return; }
 			if (CanPlay()) Print("play", oneShot);
 		}
 

@@ -9,26 +9,11 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return _gameObject; } internal set { _gameObject = value; } }
 		public Transform transform { get { return _gameObject.transform; } }
-		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 
-		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-		public Component GetComponent(string type) { return _gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
 		public bool CompareTag(string t) { return _gameObject.tag == t; }
-
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			_gameObject.SendMessage(methodName, value, options);
-		}
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			_gameObject.BroadcastMessage(methodName, value, options);
-		}
 	}
 
 	public class Behaviour : Component

@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.Debug: the log, printed as log:, warning:, error: and exception: lines.
-using System;
-
 namespace UnityEngine
 {
 	public static class Debug
@@ -8,6 +6,5 @@ namespace UnityEngine
 		public static void Log(object message) { Engine.Out("log: " + message); }
 		public static void LogWarning(object message) { Engine.Out("warning: " + message); }
 		public static void LogError(object message) { Engine.Out("error: " + message); }
-		public static void LogException(Exception e) { Engine.Report(e); }
 	}
 }

@@ -233,7 +233,7 @@ namespace UnityEngine
 					if (now + 1e-6 < inv.at || !mb.invocations.Contains(inv)) continue;
 					if (inv.rate < 0f) mb.invocations.Remove(inv); else inv.at += inv.rate;
 					MethodInfo m = FindMethod(mb.GetType(), inv.method);
-					if (m == null) Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + inv.method + " couldn't be called.");
+					if (m == null) Debug.LogError("no method '" + inv.method + "' on " + mb.GetType().Name + " to invoke");
 					else Call(mb, m);
 				}
 		}

@@ -1,5 +1,5 @@
 // Stand-in for the namespace UnityEngine.Events (a using of the game's; its types are not used).
 namespace UnityEngine.Events
 {
-	public delegate void UnityAction();
+	internal static class UnityEvents { }
 }

@@ -28,11 +28,6 @@ namespace UnityEngine
 			_transform = (Transform)AddComponentRaw(typeof(Transform));
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
-
 		public Transform transform { get { return _transform; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelfField; } }
@@ -47,8 +42,6 @@ namespace UnityEngine
 			if (value == activeSelfField) return;
 			Engine.ChangeActivity(this, () => activeSelfField = value);
 		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		internal Component AddComponentRaw(Type type)
 		{
@@ -70,7 +63,6 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -89,13 +81,6 @@ namespace UnityEngine
 
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
 
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = _transform; t != null; t = t.parent)
-				if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent(typeof(T)) != null) return t.gameObject.GetComponent<T>();
-			return default(T);
-		}
-
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			bool received = false;
@@ -109,14 +94,7 @@ namespace UnityEngine
 				Engine.Call(c, m, ps.Length == 0 ? null : new[] { value ?? (ps[0].HasDefaultValue ? ps[0].DefaultValue : null) });
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (Transform t in _transform.GetComponentsInChildren<Transform>()) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+				Debug.LogError("no script on " + name + " has a method " + methodName);
 		}
 
 		/// <summary>The active object of this name, or the one at this path (a/b) from a root.</summary>
@@ -139,7 +117,5 @@ namespace UnityEngine
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
 		public static GameObject FindGameObjectWithTag(string tag) { return Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 	}
 }

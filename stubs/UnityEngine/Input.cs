@@ -6,10 +6,7 @@ namespace UnityEngine
 {
 	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
-	public enum KeyCode
-	{
-		None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow, Menu
-	}
+	public enum KeyCode { Escape }
 
 	public struct Touch
 	{

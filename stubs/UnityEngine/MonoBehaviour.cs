@@ -20,16 +20,14 @@ namespace UnityEngine
 	{
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal readonly MonoBehaviour owner;
-		internal readonly string methodName;
 		internal object waitingFor;
 		internal double resumeAt;
 		internal int lastFrame = -1;
 		internal bool done;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			this.methodName = methodName;
 			stack.Push(routine);
 		}
 	}
@@ -39,20 +37,16 @@ namespace UnityEngine
 		[NonSerialized] internal List<Coroutine> coroutines = new List<Coroutine>();
 		[NonSerialized] internal List<Engine.Invocation> invocations = new List<Engine.Invocation>();
 
-		public bool useGUILayout = true;
-
 		public static void print(object message) { Debug.Log(message); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
-
-		Coroutine StartCoroutine(IEnumerator routine, string methodName)
+		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (!gameObject.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + gameObject.name + "' is inactive!");
+				Debug.LogError("no coroutine on " + gameObject.name + ": it is inactive");
 				return null;
 			}
-			var co = new Coroutine(this, routine, methodName);
+			var co = new Coroutine(this, routine);
 			coroutines.Add(co);
 			Engine.Advance(co);
 			return co;
@@ -61,20 +55,15 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value = null)
 		{
 			MethodInfo m = Engine.FindMethod(GetType(), methodName);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+			if (m == null) { Debug.LogError("no coroutine " + methodName + " on " + GetType().Name); return null; }
 			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-			return StartCoroutine(routine, methodName);
+			return StartCoroutine(routine);
 		}
 
-		public void StopCoroutine(string methodName) { Stop(c => c.methodName == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Stop(c => c.stack.Contains(routine)); }
-		public void StopCoroutine(Coroutine routine) { Stop(c => c == routine); }
-		public void StopAllCoroutines() { Stop(c => true); }
-
-		void Stop(Predicate<Coroutine> which)
+		public void StopAllCoroutines()
 		{
-			foreach (Coroutine c in coroutines.ToArray()) if (which(c)) c.done = true;
-			coroutines.RemoveAll(c => c.done);
+			foreach (Coroutine c in coroutines) c.done = true;
+			coroutines.Clear();
 		}
 
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
@@ -85,8 +74,5 @@ namespace UnityEngine
 		}
 
 		public void CancelInvoke() { invocations.Clear(); }
-		public void CancelInvoke(string methodName) { invocations.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking(string methodName) { return invocations.Exists(i => i.method == methodName); }
-		public bool IsInvoking() { return invocations.Count > 0; }
 	}
 }

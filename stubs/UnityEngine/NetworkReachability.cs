@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's NetworkReachability, the answer of Application.internetReachability.
 namespace UnityEngine
 {
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 }

@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -41,7 +40,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+			if (IsNull(original)) throw new ArgumentException("Instantiate: the original is null");
 			if (original is GameObject go) return Cloner.Clone(go);
 			if (original is Component c) return Cloner.Clone(c.gameObject).GetComponent(c.GetType());
 			throw new ArgumentException("Cannot instantiate " + original.GetType().Name);
@@ -73,10 +72,6 @@ namespace UnityEngine
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
-
-		public static Object FindObjectOfType(Type type) { return Engine.ActiveComponents(type).FirstOrDefault(); }
-
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
 
 	/// <summary>Copies a hierarchy the way the engine does: serialized fields copied, references into the copied hierarchy pointed at the copy.</summary>

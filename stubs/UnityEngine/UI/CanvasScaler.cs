@@ -4,8 +4,8 @@ namespace UnityEngine.UI
 {
 	public class CanvasScaler : MonoBehaviour
 	{
-		public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-		public enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
+		public enum ScaleMode { ScaleWithScreenSize }
+		public enum ScreenMatchMode { MatchWidthOrHeight, Expand }
 
 		public ScaleMode uiScaleMode;
 		public Vector2 referenceResolution = new Vector2(800, 600);
