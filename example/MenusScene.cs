@@ -1,5 +1,6 @@
 // The OnGUI menus of src/CustomGUI (--scene menus): an object a screen with its script as its first
-// MonoBehaviour, the GUITexts the screens find by name, Main_pref and the Music object.
+// MonoBehaviour, the GUITexts the screens find by name, Main_pref (inactive until Start is pressed)
+// and the Music object.
 using UnityEngine;
 
 namespace Example
@@ -44,7 +45,7 @@ namespace Example
 			Text(null, "GUI Text help", "Help");
 			Text(null, "GUI Text Status", "Game stats");
 			Text(credits.transform, "GUI Text Credits", "Credits");
-			new GameObject("Main_pref");
+			new GameObject("Main_pref").SetActive(false);
 			GameObject music = new GameObject("Music") { tag = "Sound" };
 			m.music = music.Add<AudioSource>();
 			m.music.clip = Example.Build.Clip("music");

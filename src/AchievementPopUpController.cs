@@ -14,7 +14,7 @@ public class AchievementPopUpController : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        transform.position = new Vector3(0f, 850f, 0f);
+        transform.localPosition = new Vector3(0f, 850f, 0f);
         Show();
     }
 

@@ -1207,8 +1207,8 @@ public class CardManager
 			}
 		}
 		
-		// Every enum value being collected completes the achievement.
-		if(Profile.ProfileManager.Instance.currentProfile().CombinationsCount == System.Enum.GetValues(typeof(Profile.CardCombinations)).Length)
+		// Every enum value but None being collected completes the achievement.
+		if(Profile.ProfileManager.Instance.currentProfile().CombinationsCount == System.Enum.GetValues(typeof(Profile.CardCombinations)).Length - 1)
 		{
 			GameObject.Find("Main Camera").transform.GetComponent<MinigameScript>().UpdateAchievement("RunTheGamut", 9, 1);
 		}

@@ -431,6 +431,7 @@ public class CardScript : MonoBehaviour {
 					dragingCard (((Input.mousePosition.x - Screen.width / 2) / Screen.width * 2) * mainCamera.GetComponent<Camera> ().orthographicSize * mainCamera.aspect, ((Input.mousePosition.y - Screen.height / 2) / Screen.height * 2) * mainCamera.GetComponent<Camera> ().orthographicSize);
 				break;
 
+			case TouchPhase.Canceled:
 			case TouchPhase.Ended:
 				if (nowMoving)
 					stopDrag (0, 0, this.transform.position.x, this.transform.position.y);

@@ -223,7 +223,7 @@ public class HelpMenuGUI : MonoBehaviour
     private void showFirstHelp()
     {
         GameObject sliding_panel = gameObject.transform.FindChild("cont_Panel").FindChild("cont_SwipePanel").gameObject;
-        sliding_panel.transform.localPosition = new Vector3(768, sliding_panel.transform.localPosition.y, 0);
+        sliding_panel.transform.localPosition = new Vector3(GlobalGUIData.Instance.verticalInterface ? 768 : 0, sliding_panel.transform.localPosition.y, 0);
         // The fade starts after a one-second delay and the menu becomes active only after delay
         // plus duration.
         GetComponent<TweenAlpha>().from = 0;

@@ -166,8 +166,8 @@ public class MinigameBase : MonoBehaviour
 			OnMouseMove(newPos);
 		}
 		
-		// Only one button event is handled per frame, in this order. A press and a release landing
-		// in the same frame lose the release until a later frame.
+		// One press and then one release are handled per frame, in this order, so a press and a
+		// release landing in the same frame are both handled.
 		if (Input.GetMouseButtonDown(0))
 		{
 			LeftMouseDown();
@@ -176,7 +176,7 @@ public class MinigameBase : MonoBehaviour
 		{
 			RightMouseDown();
 		}
-		else if(Input.GetMouseButtonUp(0))
+		if(Input.GetMouseButtonUp(0))
 		{
 			LeftMouseUp();
 		}
@@ -408,12 +408,12 @@ public class MinigameBase : MonoBehaviour
 
 	public static void Shuffle<T>(IList<T> list)
 	{
-		// Each slot swaps with any index, including earlier ones. An empty or single-item list is
-		// left unchanged.
+		// Each slot swaps with itself or a later index, so every order is equally likely. An empty
+		// or single-item list is left unchanged.
 		for (int i = 0; i < list.Count; i++)
 		{
 			T temp = list[i];
-			int randomIndex = UnityEngine.Random.Range(0, list.Count);
+			int randomIndex = UnityEngine.Random.Range(i, list.Count);
 			list[i] = list[randomIndex];
 			list[randomIndex] = temp;
 		}
@@ -680,12 +680,11 @@ public class MinigameBase : MonoBehaviour
 			realPos.x = min_max_x - halfWidth;
 		}
 
-		// A popup wider than m_textMaxWidth is shrunk by m_textMaxWidth / width (e.g. 18 wide
-		// gives 0.667) and centred, overriding the clamp above. The width is compared without the
-		// NGUI conversion applied to the clamp.
-		if (bounds.size.x > m_textMaxWidth)
+		// A popup wider than m_textMaxWidth, taken to NGUI units as the clamp is, is shrunk to fit
+		// and centred, overriding the clamp above.
+		if (bounds.size.x > 2 * min_max_x)
 		{
-			float scale = m_textMaxWidth/bounds.size.x;
+			float scale = 2 * min_max_x / bounds.size.x;
 			popupObj.transform.localScale = new Vector3(scale, scale, 1.0f);
 			realPos.x = 0;
 		}

@@ -201,7 +201,6 @@ public class TargetRevengeManager
     void getTargetsListFromCashe()
     {
         string casheListStr = PlayerPrefs.GetString("targetsList");
-        casheListStr = "{\"arr\":[21, 22, 23]}";
         //здесь отфильтровываем данные из кэширования, сравнивая с текущими данными с сервера
 
         if (cashedTargetsList == null)
@@ -293,12 +292,12 @@ public class TargetRevengeManager
         }
         if (isTargetFound == false)//если не нашли мишень, назначаем мишенью игрока из лидерборда по рангу игрока (или пусто)
         {
-            // Uses index playerRankInt - 1, so with rank 4 this reads list[3]. The list must hold
-            // at least playerRankInt entries.
+            // The player above takes index playerRankInt - 2, so with rank 4 this reads list[2]. The
+            // list must hold at least playerRankInt - 1 entries.
             if (playerRankInt > 1)
             {
-                ProfileManager.Instance.currentProfile().targetName = list[playerRankInt - 1].UserNick;
-                ProfileManager.Instance.currentProfile().setTargetPlace(list[playerRankInt - 1].scoreRank);
+                ProfileManager.Instance.currentProfile().targetName = list[playerRankInt - 2].UserNick;
+                ProfileManager.Instance.currentProfile().setTargetPlace(list[playerRankInt - 2].scoreRank);
                 Debug.Log("TR targetName (1)" + ProfileManager.Instance.currentProfile().targetName);
             }
             else

@@ -49,14 +49,14 @@ public class TutorialMenuGUI : MonoBehaviour
     /// </summary>
     public void switchMenus()
     {
-        // From the second call on, the slot objects are destroyed; Destroy is deferred to frame
-        // end, and setTutorials then reparents into those same slots.
+        // From the second call on, the illustrations of the last call, each the last child of its
+        // slot, are destroyed before setTutorials reparents the new ones into the slots.
         if (isTutorialsInited)
         {
-            Destroy(tutorial1);
-            Destroy(tutorial2);
-            Destroy(tutorial3);
-            Destroy(tutorial4);
+            Destroy(tutorial1.transform.GetChild(tutorial1.transform.childCount - 1).gameObject);
+            Destroy(tutorial2.transform.GetChild(tutorial2.transform.childCount - 1).gameObject);
+            Destroy(tutorial3.transform.GetChild(tutorial3.transform.childCount - 1).gameObject);
+            Destroy(tutorial4.transform.GetChild(tutorial4.transform.childCount - 1).gameObject);
         }
         isTutorialsInited = true;
         List<GameObject> list = new List<GameObject>();
@@ -135,13 +135,13 @@ public class TutorialMenuGUI : MonoBehaviour
 
         if (GlobalGUIData.Instance.verticalInterface)
         {
-            // Both orientations start page one at x = 768 here, although Start moves the landscape
+            // Portrait keeps page one at x = 768; landscape uses x = 0 because Start moved the
             // halves to plus and minus 1200.
             sliding_panel.transform.localPosition = new Vector3(768, sliding_panel.transform.localPosition.y, 0);
         }
         else
         {
-            sliding_panel.transform.localPosition = new Vector3(768, sliding_panel.transform.localPosition.y, 0);
+            sliding_panel.transform.localPosition = new Vector3(0, sliding_panel.transform.localPosition.y, 0);
         }
 
         TweenPosition ChangeTween = menuHelp.transform.FindChild("cont_Panel").FindChild("cont_SwipePanel").FindChild("cont_LeftHelp").FindChild("cont_Down").gameObject.GetComponent<TweenPosition>();
@@ -230,7 +230,7 @@ public class TutorialMenuGUI : MonoBehaviour
     private void showFirstHelp()
     {
         GameObject sliding_panel = gameObject.transform.FindChild("cont_Panel").FindChild("cont_SwipePanel").gameObject;
-        sliding_panel.transform.localPosition = new Vector3(768, sliding_panel.transform.localPosition.y, 0);
+        sliding_panel.transform.localPosition = new Vector3(GlobalGUIData.Instance.verticalInterface ? 768 : 0, sliding_panel.transform.localPosition.y, 0);
         GetComponent<TweenAlpha>().from = 0;
         GetComponent<TweenAlpha>().to = 1;
         GetComponent<TweenAlpha>().delay = 1;

@@ -71,7 +71,7 @@ public class btnBackToOptionsGUI : MonoBehaviour
 		{
 			for(int i=0; i < cont_Buttons.transform.childCount; i ++)
 			{
-				if (!cont_Buttons.transform.GetChild(i).gameObject)
+				if (!cont_Buttons.transform.GetChild(i).gameObject.activeSelf)
 				{
 					cont_Buttons.transform.GetChild(i).localPosition = new Vector3(cont_Buttons.transform.GetChild(i).localPosition.x, 900, cont_Buttons.transform.GetChild(i).localPosition.z);
 				}

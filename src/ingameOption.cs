@@ -433,12 +433,10 @@ public class ingameOption : MonoBehaviour
 	
 	/// <summary>
 	/// showForTutorial skips every guard. Otherwise a second call while already in Options closes
-	/// the menu unless ignoreState is set. Ads are hidden before the guards, so they are hidden
-	/// even when the call returns early.
+	/// the menu unless ignoreState is set. Ads are hidden after the guards, only when the menu
+	/// opens.
 	/// </summary>
 	public void showIngameOption(bool ignoreState = false, bool showForTutorial = false){
-		Singleton<GameManager>.Instance.EventManager.CallOnHideAdsEvent(new EventData("OnHideAdsEvent"));
-		
 		if(!showForTutorial){
 			if(!isIngame){
 				return;
@@ -453,6 +451,7 @@ public class ingameOption : MonoBehaviour
 				return;
 			}
 		}
+		Singleton<GameManager>.Instance.EventManager.CallOnHideAdsEvent(new EventData("OnHideAdsEvent"));
 		
 		GameObject.Find("Main Camera").GetComponent<MinigameScript>().PlaySoundShowOption();
 		

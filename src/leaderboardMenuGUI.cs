@@ -231,15 +231,13 @@ public class leaderboardMenuGUI : MonoBehaviour
 
 		if (GlobalGUIData.Instance.verticalInterface)
 		{
-			// 17 rows fit the vertical layout and 10 the horizontal one, so shorter lists are not
-			// scrollable; the scroll view is never re-enabled here.
-			if (list.Count <= 17)
-				cont_slide.GetComponent<UIScrollView>().enabled = false;
+			// 17 rows fit the vertical layout and 10 the horizontal one, so only longer lists are
+			// scrollable.
+			cont_slide.GetComponent<UIScrollView>().enabled = list.Count > 17;
 		}
 		else
 		{
-			if (list.Count <= 10)
-				cont_slide.GetComponent<UIScrollView>().enabled = false;
+			cont_slide.GetComponent<UIScrollView>().enabled = list.Count > 10;
 		}
 
 		foreach (LeaderboardElement element in list)

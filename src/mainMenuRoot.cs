@@ -528,10 +528,13 @@ public class mainMenuRoot : MonoBehaviour {
 				rows[i].transform.FindChild("txt_Name").gameObject.GetComponent<UILabel>().text = lbEToRefresh[i].UserNick;
 				rows[i].transform.FindChild("txt_Score").gameObject.GetComponent<UILabel>().text = (lbEToRefresh[i].scoreValue == 0 ? " -" : lbEToRefresh[i].scoreValue.ToString());
 				// A row that matches the target name takes the target branch, even when it is also
-				// the player. In that case the player backing is left hidden.
+				// the player. In that case the player backing is left hidden. The marker of the last
+				// refresh is cleared first.
+				rows[i].transform.FindChild("txt_Score").gameObject.transform.FindChild("spr_target").gameObject.SetActive(false);
 				if(PlayerPrefs.GetString("targetName") != null) {
 					if(lbEToRefresh[i].UserNick == PlayerPrefs.GetString("targetName")) {
 						rows[i].transform.FindChild("txt_Score").gameObject.transform.FindChild("spr_target").gameObject.SetActive(true);
+						spr_targetBack.SetActive(true);
 						// The backing sprites sit 31 units below the row they mark, and they keep
 						// the x and z of the player backing.
 						spr_targetBack.transform.localPosition = new Vector3(spr_playBack.transform.localPosition.x,

@@ -226,10 +226,9 @@ public class mainmenuClick : MonoBehaviour
         // 1564 units.
         float scx = spr_globalBg.GetComponent<UIWidget>().width / 2 * spr_globalBg.transform.localScale.x
             						+ Screen.width / 2 * cameraInt.GetComponent<Camera>().orthographicSize; 
-        // from and to are taken from world position here, while TweenPosition normally works in
-        // local space, so the two agree only when the parent adds no offset or scale.
-        t.from.Set(spr_globalBg.transform.position.x, spr_globalBg.transform.position.y, spr_globalBg.transform.position.z);
-        t.to.Set(spr_globalBg.transform.position.x + scx, spr_globalBg.transform.position.y, spr_globalBg.transform.position.z);
+        // from and to are in local space, the space TweenPosition works in.
+        t.from.Set(spr_globalBg.transform.localPosition.x, spr_globalBg.transform.localPosition.y, spr_globalBg.transform.localPosition.z);
+        t.to.Set(spr_globalBg.transform.localPosition.x + scx, spr_globalBg.transform.localPosition.y, spr_globalBg.transform.localPosition.z);
         // Rewinding before playing makes each call run the whole move from the newly set start.
         t.ResetToBeginning();
         t.PlayForward();

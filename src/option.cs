@@ -167,21 +167,20 @@ public class option : MonoBehaviour
                 exOdd = false;
             }
 
-            if (exOdd)
+            // Every child is checked against the whole list, before the last entry is removed.
+            for (int i = 0; i < cont_buttonsFromEditor.transform.childCount; i++)
             {
-                showLastButton(listOps[listOps.Count - 1]);
-                listOps.RemoveAt(listOps.Count - 1);
-            }
-            for (int i = 0; i < listOps.Count; i++)
-            {
-                // Only the first listOps.Count children are checked; children past that index keep
-                // whatever state they had.
                 if (!listOps.Exists(x => x == (cont_buttonsFromEditor.transform.GetChild(i).name).Substring(4)))
                 {
                     cont_buttonsFromEditor.transform.GetChild(i).localPosition = new Vector3(-501,
                                                                     0, cont_buttonsFromEditor.transform.GetChild(i).localPosition.z);
                     cont_buttonsFromEditor.transform.GetChild(i).gameObject.SetActive(false);
                 }
+            }
+            if (exOdd)
+            {
+                showLastButton(listOps[listOps.Count - 1]);
+                listOps.RemoveAt(listOps.Count - 1);
             }
             List<GameObject> column = new List<GameObject>();
             // Starting at -1 and adding 1 inside the loop walks indices 0, 2, 4 and so on, giving

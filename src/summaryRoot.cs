@@ -288,7 +288,7 @@ public class summaryRoot : MonoBehaviour
 		
 		// Star width is 117 times scale plus 10 padding on each side. With scale 1 that gives 137;
 		// the score row is centred in the corridor from -490 to 490, a span of 980.
-		float starTopWidth = 117 * spr_starBottom.transform.localScale.x + 10 + 10;
+		float starTopWidth = 117 * spr_starTop.transform.localScale.x + 10 + 10;
 		float scoreWidth = txt_ScoreT.width;
 		float scoreValueWidth = txt_Score.width;
 		float scoreinTotalWidth = scoreWidth + starTopWidth + scoreValueWidth;

@@ -56,8 +56,8 @@ public class tempBack : MonoBehaviour
 		float finishValue = spr_globalBg.GetComponent<UIWidget>().width / 2 * spr_globalBg.transform.localScale.x +
 							Screen.width/2*cameraInt.GetComponent<Camera>().orthographicSize;
 		
-		tempPos.to.Set(spr_globalBg.transform.position.x, spr_globalBg.transform.position.y, spr_globalBg.transform.position.z);
-		tempPos.from.Set(spr_globalBg.transform.position.x + finishValue, spr_globalBg.transform.position.y, spr_globalBg.transform.position.z);
+		tempPos.to.Set(spr_globalBg.transform.localPosition.x, spr_globalBg.transform.localPosition.y, spr_globalBg.transform.localPosition.z);
+		tempPos.from.Set(spr_globalBg.transform.localPosition.x + finishValue, spr_globalBg.transform.localPosition.y, spr_globalBg.transform.localPosition.z);
 				
 		// ResetToBeginning snaps to the from position first, so a replay always slides the whole
 		// distance.

@@ -79,6 +79,7 @@ public class toggle_modGUI : MonoBehaviour {
 					if(isHhover)
 					{
 						nowMoving = true;
+						lastTouchedX = Input.touches[0].position.x;
 					}
 						break;
 				case TouchPhase.Moved:
@@ -91,6 +92,7 @@ public class toggle_modGUI : MonoBehaviour {
 						lastTouchedX = Input.touches[0].position.x;
 					}
 					break;
+				case TouchPhase.Canceled:
 				case TouchPhase.Ended:
 					if(nowMoving ){
 						UpdateValue(lastTouchedX); 

@@ -87,8 +87,8 @@ namespace Game.Tests
 			Assert.Contains("children: Variety Singularity HighRoller CheckTheDeck ChangeDealers AlertSecurity RunTheGamut Breaking TheHouseAlways Royalty Giveit NoSuitLeft\n", output);
 			Assert.Contains("Variety/cont_tick: active at (0, 0, 0)\n  children: spr_tickOn\n", output);
 			Assert.Contains("Variety/spr_grey: inactive", output);
-			// Run the Gamut counts 5 of 10 combinations (None and the four hands made).
-			Assert.Contains("RunTheGamut/spr_grey: active at (0, 0, 0) scale (0.493, 0.925, 1)", output);
+			// Run the Gamut counts the four kinds of hands made, of nine.
+			Assert.Contains("RunTheGamut/spr_grey: active at (0, 0, 0) scale (0.438, 0.925, 1)", output);
 			Assert.Contains("Singularity/spr_grey: active at (0, 0, 0) scale (0, 0.925, 1)", output);
 			Assert.Contains("menu_Options: active at (0, 136, 0)", output);
 		}

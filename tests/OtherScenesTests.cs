@@ -12,7 +12,7 @@ namespace Game.Tests
 		{
 			string output = Start.Run("wait 3; button More Games; wait 3; button PlayerName; wait 3; " +
 				"button add new player; type - Ann; button ok; wait 0.5; button add new player; type - Bob; button ok; wait 0.5; " +
-				"button Ann; button delete; wait 0.5; dump; key Escape; wait 3; button Play; wait 3; button Start; wait 3; dump; " +
+				"button Ann; button delete; wait 0.5; dump; key Escape; wait 3; button Play; wait 3; button Start; wait 3; dump; show Main_pref; " +
 				"key Escape; wait 3; button LeaderBoard; wait 3; dump; key Escape; wait 3; key Escape; wait 3; button Option; wait 3; " +
 				"button help; wait 3; dump; key Escape; wait 3; button music; wait 1; button music; wait 1; key Escape; wait 3; key Escape; wait 1",
 				"--scene", "menus");
@@ -25,6 +25,7 @@ namespace Game.Tests
 			Assert.Contains("GUI Text: Make poker hands from the deal", output);
 			Assert.Contains("button: back", output);
 			Assert.Contains("GUI Text help: Help", output);
+			Assert.Contains("Main_pref: active", output);
 			Assert.Matches("(?s)audio: play music.*audio: stop music \\(Music\\)", output);
 			Assert.EndsWith("quit\n", output.Replace("\r", ""));
 		}

@@ -23,9 +23,23 @@ namespace Game.Tests
 			ProfileData p = NewProfile();
 			Assert.Equal(12, p.getAchievementsList().Count);
 			AchievementElement gamut = p.getAchievementsList()["RunTheGamut"];
-			Assert.Equal(10, gamut.valueMax);
-			Assert.Equal(1, gamut.valueCurrent);
+			Assert.Equal(9, gamut.valueMax);
+			Assert.Equal(0, gamut.valueCurrent);
 			Assert.Equal(0, p.getDoneAchievementsCount());
+		}
+
+		[Fact]
+		public void DeletingAProfileKeepsTheCurrentOneOrTakesTheOneBefore()
+		{
+			NewProfile();
+			ProfileManager profiles = ProfileManager.Instance;
+			foreach (string name in new[] { "A", "B", "C" })
+				profiles.addNewProfile(name, Data("stats.json"), Data("achievements.json"));
+			profiles.setCurrentProfileByName("C");
+			profiles.delProfile("A");
+			Assert.Equal("C", profiles.currentProfile().name);
+			profiles.delProfile("C");
+			Assert.Equal("B", profiles.currentProfile().name);
 		}
 
 		[Fact]

@@ -91,7 +91,7 @@ namespace Game.Tests
 			string o = PhoneFb.Value[1];
 			Assert.Contains("SummaryRoot/pnl_PlayAgain/btn_Share: active", o);
 			Assert.Contains("url: https://www.facebook.com/games/?app_id=YOUR_FACEBOOK_APP_ID\n", o);
-			Assert.Contains("log: Callback feed=posted: Pokitaire: I just posted a new high score! Try to beat me!", o);
+			Assert.Contains("log: Callback feed=posted: " + Consts.FACEBOOK_APP_NAME + ": I just posted a new high score! Try to beat me!", o);
 			Assert.Contains("SummaryRoot/pnl_PlayAgain/btn_Share: inactive", Desktop.Value[1]);
 		}
 
@@ -107,9 +107,10 @@ namespace Game.Tests
 		{
 			string[] d = Desktop.Value;
 			Assert.Contains(Target(2) + ": inactive", d[1]);
-			string o = Run("wait 1; dump; show " + Target(0) + "; show " + Target(1) + "; show " + Target(2), d[0], false);
+			string o = Run("wait 1; dump; show " + Target(0) + "; show " + Target(1) + "; show " + Target(2) + "; show btn_Leaderboard/spr_backTarget", d[0], false);
 			Assert.Contains("pref_lineLeaderboard_2/txt_Name: Salvatore", o);
 			Assert.Matches(Target(0) + ": inactive(?s).*" + Target(1) + ": inactive.*" + Target(2) + ": active", o);
+			Assert.Contains("btn_Leaderboard/spr_backTarget: active", o);
 		}
 	}
 }

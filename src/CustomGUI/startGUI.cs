@@ -76,8 +76,9 @@ namespace CustomGUI
 			IScene mainMenuShow = (IScene)gameIntro;
 			mainMenuShow.show();
 
-			// Needs an object named Main_pref in the scene, or this throws.
-			GameObject.Find("Main_pref").gameObject.SetActive(true);
+			// Needs an object named Main_pref in the scene, or this throws. It is inactive until
+			// now, so it is looked up among all objects, inactive ones included.
+			System.Array.Find(Resources.FindObjectsOfTypeAll<GameObject>(), g => g.name == "Main_pref").SetActive(true);
 		}
 
 		void Update()

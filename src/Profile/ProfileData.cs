@@ -126,11 +126,10 @@ namespace Profile
 			get
 			{
 				int count = 0;
-				// Counts every enum value whose bits are all set, so a zero-valued member such as
-				// None always matches and adds one to the count.
+				// Counts every enum value whose bits are all set, leaving out None, which has none.
 				foreach (CardCombinations combination in Enum.GetValues(typeof(CardCombinations)))
 				{
-					if ((this.CollectedCombinations & combination) == combination)
+					if (combination != CardCombinations.None && (this.CollectedCombinations & combination) == combination)
 					{
 						count ++;
 					}
@@ -218,7 +217,7 @@ namespace Profile
 			Singleton<GameManager>.Instance.EventManager.CallOnLeaderboardStartLoadEvent(new EventData("OnLeaderboardStartLoadEvent"));
 			
 			ILeaderboard lb =  GooglePlayGames.PlayGamesPlatform.Instance.CreateLeaderboard();
-			lb.id =  "YOUR_LEADERBOARD_ID";
+			lb.id =  Consts.ANDROID_LEADERBOARD;
 			lb.timeScope = TimeScope.AllTime;
 			lb.userScope = UserScope.Global;
 			
@@ -278,6 +277,11 @@ namespace Profile
 			_fbScore = 0;
 
 			CollectedCombinations = CardCombinations.None;
+			// On mobile initAchievementsList reads the set back from PlayerPrefs, so it is cleared there too.
+			if(Application.isMobilePlatform)
+			{
+				PlayerPrefs.SetInt("CollectedCombinations", (int)CollectedCombinations);
+			}
 			
 			initAchievementsList(GameObject.Find("UI Root").GetComponent<mainMenuRoot>().achievsJSONfile.text);
 			initStatsList(GameObject.Find("UI Root").GetComponent<mainMenuRoot>().statsJSONfile.text);

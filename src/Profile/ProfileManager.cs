@@ -67,6 +67,12 @@ namespace Profile {
 			if (i >= 0)
 			{
 				profiles.RemoveAt(i);
+				// The current profile keeps its place; when it was the last one deleted, the one
+				// before it becomes current.
+				if (i < currentProfileNumber || (currentProfileNumber == profiles.Count && currentProfileNumber > 0))
+				{
+					currentProfileNumber--;
+				}
 			}
 		}
 

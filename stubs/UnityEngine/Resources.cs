@@ -1,8 +1,10 @@
-// Stand-in for UnityEngine.Resources: assets registered by the start program by path, and the data
-// files of the game's Resources folder (next to the program) as TextAssets.
+// Stand-in for UnityEngine.Resources: assets registered by the start program by path, the data
+// files of the game's Resources folder (next to the program) as TextAssets, and a search of every
+// object held.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -36,5 +38,11 @@ namespace UnityEngine
 		}
 
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+
+		/// <summary>Every object of the type the engine holds, inactive ones and registered assets included.</summary>
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object
+		{
+			return Engine.SceneObjects().Cast<Object>().Concat(assets.Values).OfType<T>().ToArray();
+		}
 	}
 }
