@@ -18,7 +18,7 @@ public class btnStatsGUI : MonoBehaviour
 	public GameObject praf;
 
 	private bool isInitedStats = false;
-    private Dictionary<string, float> list;
+    private Dictionary<string, float> stats;
 
 
     public void startClick()
@@ -57,41 +57,41 @@ public class btnStatsGUI : MonoBehaviour
 		Invoke("visibling", menu_Stats.GetComponent<TweenAlpha>().duration + menu_Stats.GetComponent<TweenAlpha>().delay + (float)0.3);
 
 
-        list = Profile.ProfileManager.Instance.currentProfile().getStatsList();
+        stats = Profile.ProfileManager.Instance.currentProfile().getStatsList();
 		if (GlobalGUIData.Instance.verticalInterface)
 		{
-			setColumStats(menu_Stats.transform.FindChild("singleList_cont").gameObject, list, -11, 1.085f);
+			setColumStats(menu_Stats.transform.FindChild("singleList_cont").gameObject, stats, -11, 1.085f);
 			menu_Stats.transform.FindChild("firstList_cont").gameObject.SetActive(false);
 			menu_Stats.transform.FindChild("secondList_cont").gameObject.SetActive(false);
 		}
 		else
 		{
 			menu_Stats.transform.FindChild("singleList_cont").gameObject.SetActive(false);
-			Dictionary<string, float> list1  = new Dictionary<string, float>();
-			Dictionary<string, float> list2  = new Dictionary<string, float>();
+			Dictionary<string, float> firstColumn  = new Dictionary<string, float>();
+			Dictionary<string, float> secondColumn  = new Dictionary<string, float>();
 			bool switchList = true;
 			// Deals entries alternately, so with 5 stats the first column gets 3 and the second
 			// gets 2.
-			foreach(var element in list)
+			foreach(var element in stats)
 			{
 				if (switchList)
 				{
-					list1.Add(element.Key, element.Value);
+					firstColumn.Add(element.Key, element.Value);
 				}
 				else
 				{
-					list2.Add(element.Key, element.Value);
+					secondColumn.Add(element.Key, element.Value);
 				}
 				switchList = !switchList;
 			}
 			// With an odd count the second column is padded with a "-" row so both columns have
 			// the same height; that row is left without text.
-			if (list.Count%2 != 0)
+			if (stats.Count%2 != 0)
 			{
-				list2.Add("-", 0);
+				secondColumn.Add("-", 0);
 			}
-			setColumStats(menu_Stats.transform.FindChild("firstList_cont").gameObject, list1, -11, 1.085f);
-			setColumStats(menu_Stats.transform.FindChild("secondList_cont").gameObject, list2, -11, 1.085f);
+			setColumStats(menu_Stats.transform.FindChild("firstList_cont").gameObject, firstColumn, -11, 1.085f);
+			setColumStats(menu_Stats.transform.FindChild("secondList_cont").gameObject, secondColumn, -11, 1.085f);
 		}
 		// After the first run, rows are reused by name instead of being instantiated again, so
 		// keys must not change between openings.
