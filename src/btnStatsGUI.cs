@@ -54,7 +54,7 @@ public class btnStatsGUI : MonoBehaviour
 		menu_Stats.GetComponent<TweenAlpha>().delay = mainMenuRoot.TIME_ANIM;
         menu_Stats.GetComponent<TweenAlpha>().PlayForward();
 		// The extra 0.3 seconds activates the menu after the fade-in has finished.
-		Invoke("visibling", menu_Stats.GetComponent<TweenAlpha>().duration + menu_Stats.GetComponent<TweenAlpha>().delay + (float)0.3);
+		Invoke("visibling", menu_Stats.GetComponent<TweenAlpha>().duration + menu_Stats.GetComponent<TweenAlpha>().delay + 0.3f);
 
 
         stats = Profile.ProfileManager.Instance.currentProfile().getStatsList();

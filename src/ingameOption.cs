@@ -236,7 +236,7 @@ public class ingameOption : MonoBehaviour
 			optionsMenu.transform.FindChild("btn_back").gameObject.SetActive(true);
 			
 			bool isOddNumber = true;
-			if(((int)listOps.Count%2)==0){
+			if((listOps.Count%2)==0){
 				isOddNumber = false;
 			}
 			
