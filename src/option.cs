@@ -82,8 +82,8 @@ public class option : MonoBehaviour
             int size = (int)optionsMenu.GetComponent<BoxCollider>().size.y;
             // Moves the menu above the screen by half its collider height so it is fully hidden;
             // size is truncated to an int first, so size / 2 is integer division.
-            float gm = Screen.height / 2 * cameraInt.GetComponent<Camera>().orthographicSize + size / 2;
-            LeanTween.moveLocal(optionsMenu, new Vector3(optionsMenu.gameObject.transform.localPosition.x, gm,
+            float optionsMenuY = Screen.height / 2 * cameraInt.GetComponent<Camera>().orthographicSize + size / 2;
+            LeanTween.moveLocal(optionsMenu, new Vector3(optionsMenu.gameObject.transform.localPosition.x, optionsMenuY,
                                                              optionsMenu.gameObject.transform.localPosition.z), mainMenuRoot.TIME_ANIM).setEase(LeanTweenType.easeOutQuad).setLoopOnce().setOnComplete(onCompleteFunc);
             LeanTween.moveLocal(btn_options, new Vector3(btn_options.gameObject.transform.localPosition.x, Screen.height / 2 * cameraInt.GetComponent<Camera>().orthographicSize,
                                                             btn_options.gameObject.transform.localPosition.z), mainMenuRoot.TIME_ANIM).setEase(LeanTweenType.easeOutQuad).setLoopOnce();
@@ -246,8 +246,6 @@ public class option : MonoBehaviour
         GetComponent<optionState>().setState(stateType.state_option);
         BoxCollider bkgSize = GetComponent<BoxCollider>();
 
-        float smth;
-
         if (GlobalGUI.GlobalGUIData.Instance.verticalInterface)
         {
             UIWidget cont_buttonsFromEditorW = optionsMenu.transform.FindChild("cont_Menus").
@@ -270,14 +268,13 @@ public class option : MonoBehaviour
             BoxCollider mainBackCollider = optionsMenu.transform.FindChild("btn_back").gameObject.GetComponent<BoxCollider>();
             float optMenuyPos = -Screen.height / 2 * cameraInt.GetComponent<Camera>().orthographicSize + optMenuHeight / 2 +
                 bkgSize.size.y;
-            smth = optMenuyPos;
 
             GetComponent<TweenPosition>().from.Set(base.gameObject.transform.localPosition.x, base.gameObject.transform.localPosition.y, 0);
             GetComponent<TweenPosition>().to.Set(base.gameObject.transform.localPosition.x,
                                                  base.gameObject.transform.localPosition.y - Mathf.Abs(optionsMenu.gameObject.transform.localPosition.y) - mainBackCollider.size.y, 0);
 
             optionsMenu.transform.FindChild("btn_back").gameObject.transform.localPosition = new Vector3(Mathf.RoundToInt(-Screen.width / 2 * cameraInt.GetComponent<Camera>().orthographicSize - 2),
-                                              Mathf.RoundToInt(Screen.height / 2 * cameraInt.GetComponent<Camera>().orthographicSize - (smth) + 2), mainBackCollider.transform.localPosition.z);
+                                              Mathf.RoundToInt(Screen.height / 2 * cameraInt.GetComponent<Camera>().orthographicSize - optMenuyPos + 2), mainBackCollider.transform.localPosition.z);
 
             LeanTween.moveLocal(optionsMenu, new Vector3(optionsMenu.gameObject.transform.localPosition.x, optMenuyPos, optionsMenu.gameObject.transform.localPosition.z)
                                            , mainMenuRoot.TIME_ANIM).setEase(LeanTweenType.easeOutQuad).setLoopOnce();
@@ -343,10 +340,10 @@ public class option : MonoBehaviour
     }
     void showLastButton(string nameButton)
     {
-        GameObject gL = cont_buttonsFromEditor.transform.FindChild("btn_" + nameButton).gameObject;
-        gL.SetActive(true);
-        gL.transform.localPosition = new Vector3(650, -1377, 0);
-        gL.GetComponent<tweenButtonGUI>().setTweenParams(0.3f * (listOps.Count - 1) / (listOps.Count + 1), listOps.Count % 2 == 0);
+        GameObject lastButton = cont_buttonsFromEditor.transform.FindChild("btn_" + nameButton).gameObject;
+        lastButton.SetActive(true);
+        lastButton.transform.localPosition = new Vector3(650, -1377, 0);
+        lastButton.GetComponent<tweenButtonGUI>().setTweenParams(0.3f * (listOps.Count - 1) / (listOps.Count + 1), listOps.Count % 2 == 0);
     }
 
     /// <summary>
@@ -355,49 +352,49 @@ public class option : MonoBehaviour
     /// </summary>
     void isCorrectList()
     {
-        bool a = false;
+        bool badOp = false;
         for (int i = 0; i < listOps.Count; i++)
         {
-            a = true;
+            badOp = true;
 
             switch (listOps[i])
             {
                 case "music":
-                    a = false;
+                    badOp = false;
                     break;
 
                 case "sound":
-                    a = false;
+                    badOp = false;
                     break;
                 case "help":
-                    a = false;
+                    badOp = false;
                     break;
                 case "restorepurch":
-                    a = false;
+                    badOp = false;
                     break;
                 case "login":
-                    a = false;
+                    badOp = false;
                     break;
                 case "gamestats":
-                    a = false;
+                    badOp = false;
                     break;
                 case "credits":
-                    a = false;
+                    badOp = false;
                     break;
                 case "removeads":
-                    a = false;
+                    badOp = false;
                     break;
                 case "moregames":
-                    a = false;
+                    badOp = false;
                     break;
                 case "fullscreen":
-                    a = false;
+                    badOp = false;
                     break;
                 case "quit":
-                    a = false;
+                    badOp = false;
                     break;
             }
-            if (a)
+            if (badOp)
             {
                 Debug.Log("not recognized element options menu");
             }
