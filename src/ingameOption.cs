@@ -95,18 +95,18 @@ public class ingameOption : MonoBehaviour
 	/// Places the leftover button of an odd-length list at a fixed spot below both columns.
 	/// </summary>
 	void showLastButton(string nameButton){
-		GameObject goTmp = cont_buttonsFromEditor.transform.FindChild("btn_"+nameButton).gameObject;
-		goTmp.SetActive(true);		
+		GameObject lastButton = cont_buttonsFromEditor.transform.FindChild("btn_"+nameButton).gameObject;
+		lastButton.SetActive(true);		
 			
-		goTmp.transform.localPosition = new Vector3(698f,
+		lastButton.transform.localPosition = new Vector3(698f,
 			-1377f,							
 			0f);
 		// Delay uses the full count before the caller removes this entry. Example: 5 options gives
 		// 0.3*4/6 = 0.2s.
-		goTmp.GetComponent<tweenButtonGUI>().setTweenParams(0.3f*(listOps.Count-1)/(listOps.Count+1),
+		lastButton.GetComponent<tweenButtonGUI>().setTweenParams(0.3f*(listOps.Count-1)/(listOps.Count+1),
 				((listOps.Count)%2==0));
 		
-		cont_buttonsHorizotn.Add(goTmp);
+		cont_buttonsHorizotn.Add(lastButton);
 	}
 	
 	/// <summary>
@@ -240,7 +240,7 @@ public class ingameOption : MonoBehaviour
 				isOddNumber = false;
 			}
 			
-			List<GameObject> left = new List<GameObject>();
+			List<GameObject> column = new List<GameObject>();
 	
 			cont_buttonsHorizotn = new List<GameObject>();
 			
@@ -256,9 +256,9 @@ public class ingameOption : MonoBehaviour
 			for(int i = -1; i < (listOps.Count); i++){
 				i++;
 				if(i<listOps.Count){
-					left.Add(cont_buttonsFromEditor.transform.FindChild("btn_"+listOps[i]).gameObject);
+					column.Add(cont_buttonsFromEditor.transform.FindChild("btn_"+listOps[i]).gameObject);
 					cont_buttonsHorizotn.Add(cont_buttonsFromEditor.transform.FindChild("btn_"+listOps[i]).gameObject);
-					left[left.Count-1].GetComponent<tweenButtonGUI>().setTweenParams(0.3f*i/(listOps.Count+1), (i%2==0));
+					column[column.Count-1].GetComponent<tweenButtonGUI>().setTweenParams(0.3f*i/(listOps.Count+1), (i%2==0));
 				}
 			}
 			
@@ -269,22 +269,22 @@ public class ingameOption : MonoBehaviour
 				allHeight -= buttonHeight;
 			}
 			
-			setColumButtons(ref left, 139f, 255f, buttonHeight, allHeight, isOddNumber);
+			setColumButtons(ref column, 139f, 255f, buttonHeight, allHeight, isOddNumber);
 			
-			left.Clear();
+			column.Clear();
 			
 			// Starts at 0 and steps twice, visiting 1, 3, 5...: the right column holds the
 			// odd-indexed entries.
 			for(int i = 0; i < (listOps.Count); i++){
 				i++;
 				if(i<listOps.Count){
-					left.Add(cont_buttonsFromEditor.transform.FindChild("btn_"+listOps[i]).gameObject);
+					column.Add(cont_buttonsFromEditor.transform.FindChild("btn_"+listOps[i]).gameObject);
 					cont_buttonsHorizotn.Add(cont_buttonsFromEditor.transform.FindChild("btn_"+listOps[i]).gameObject);
-					left[left.Count-1].GetComponent<tweenButtonGUI>().setTweenParams(0.3f*i/(listOps.Count+1), (i%2==0));
+					column[column.Count-1].GetComponent<tweenButtonGUI>().setTweenParams(0.3f*i/(listOps.Count+1), (i%2==0));
 				}
 			}
 			
-			setColumButtons(ref left, 1161f, 255f, buttonHeight, allHeight, isOddNumber);
+			setColumButtons(ref column, 1161f, 255f, buttonHeight, allHeight, isOddNumber);
 		}
 	}
 	
@@ -416,7 +416,7 @@ public class ingameOption : MonoBehaviour
 		}
 		else{
 			int optionsMenu_X = (int)optionsMenu.GetComponent<BoxCollider>().size.y;
-			float tmpPosY = Screen.height/2*cameraInt.GetComponent<Camera>().orthographicSize+optionsMenu_X/2;
+			float optionsMenuY = Screen.height/2*cameraInt.GetComponent<Camera>().orthographicSize+optionsMenu_X/2;
 			
 			LeanTween.moveLocal(btn_options, new Vector3(btn_options.gameObject.transform.localPosition.x, 
 				Screen.height/2*cameraInt.GetComponent<Camera>().orthographicSize,
@@ -424,7 +424,7 @@ public class ingameOption : MonoBehaviour
 				.setOnComplete(onCompleteFunc);
 			
 			LeanTween.moveLocal(optionsMenu, new Vector3(optionsMenu.gameObject.transform.localPosition.x, 
-				tmpPosY,
+				optionsMenuY,
 				optionsMenu.gameObject.transform.localPosition.z), mainMenuRoot.TIME_ANIM).setEase(LeanTweenType.easeOutQuad).setLoopOnce();
 		}
 		
@@ -480,7 +480,7 @@ public class ingameOption : MonoBehaviour
 		}
 		else{
 			int optionsMenu_X = (int)optionsMenu.GetComponent<BoxCollider>().size.y;
-			float tmpPosY = -Screen.height/2*cameraInt.GetComponent<Camera>().orthographicSize+optionsMenu_X/2+col.size.y;
+			float optionsMenuY = -Screen.height/2*cameraInt.GetComponent<Camera>().orthographicSize+optionsMenu_X/2+col.size.y;
 			
 			LeanTween.moveLocal(btn_options, new Vector3(btn_options.gameObject.transform.localPosition.x, 
 				-Screen.height/2*cameraInt.GetComponent<Camera>().orthographicSize+col.size.y,
@@ -488,12 +488,12 @@ public class ingameOption : MonoBehaviour
 				.setOnComplete(onCompleteFunc);
 			
 			LeanTween.moveLocal(optionsMenu, new Vector3(optionsMenu.gameObject.transform.localPosition.x, 
-				tmpPosY,
+				optionsMenuY,
 				optionsMenu.gameObject.transform.localPosition.z), mainMenuRoot.TIME_ANIM).setEase(LeanTweenType.easeOutQuad).setLoopOnce();
 			
 			BoxCollider backCol = optionsMenu.transform.FindChild("btn_back").gameObject.GetComponent<BoxCollider>();
 			optionsMenu.transform.FindChild("btn_back").gameObject.transform.localPosition = new Vector3(Mathf.RoundToInt(-Screen.width/2*cameraInt.GetComponent<Camera>().orthographicSize-2),
-																						  Mathf.RoundToInt(Screen.height/2*cameraInt.GetComponent<Camera>().orthographicSize-tmpPosY+2),
+																						  Mathf.RoundToInt(Screen.height/2*cameraInt.GetComponent<Camera>().orthographicSize-optionsMenuY+2),
 																						  backCol.transform.localPosition.z);	
 			// Positioned first, then hidden, so it sits in place for later activation.
 			backCol.gameObject.SetActive(false);
