@@ -210,17 +210,17 @@ public class mainMenuRoot : MonoBehaviour {
 		
 		cameraFilterInt.transform.localScale = new Vector3(newHeight/Screen.height, newHeight/Screen.height, 1);
 		Camera camF = cameraFilterInt.GetComponent<Camera>();
-		float ralf = newWidth/newHeight;
-		float ours = newHeight/Screen.height;
-		camF.aspect = ralf;
-		camF.orthographicSize = ours;
+		float viewAspect = newWidth/newHeight;
+		float orthoSize = newHeight/Screen.height;
+		camF.aspect = viewAspect;
+		camF.orthographicSize = orthoSize;
 		
 		// The popup filter camera copies the filter camera's scale, so the three cameras must be
 		// set in this order.
 		cameraFilterPoUpInt.transform.localScale = new Vector3(cameraFilterInt.transform.localScale.x, cameraFilterInt.transform.localScale.y, cameraFilterInt.transform.localScale.z);
 		Camera camFP = cameraFilterPoUpInt.GetComponent<Camera>();
-		camFP.aspect = ralf;
-		camFP.orthographicSize = ours;
+		camFP.aspect = viewAspect;
+		camFP.orthographicSize = orthoSize;
 		
 		// The layout is applied only after the cameras are sized, because the button positions are
 		// worked out from orthographicSize.
@@ -252,8 +252,8 @@ public class mainMenuRoot : MonoBehaviour {
 		
 		// "TempBackUI" is there only when returning from a game. It is destroyed after 0.8 s, and
 		// meanwhile the menu plays its return tween.
-		GameObject NewGameLogic = GameObject.Find("TempBackUI");
-		if(NewGameLogic != null) {
+		GameObject tempBackUI = GameObject.Find("TempBackUI");
+		if(tempBackUI != null) {
 			Invoke("DestroyTempBackUI", 0.8f);
 			startTween();
 		}
@@ -357,8 +357,8 @@ public class mainMenuRoot : MonoBehaviour {
 	}
 	
 	void DestroyTempBackUI() {
-		GameObject NewGameLogic = GameObject.Find("TempBackUI");
-		Destroy(NewGameLogic);
+		GameObject tempBackUI = GameObject.Find("TempBackUI");
+		Destroy(tempBackUI);
 	}
 	
 	void startTween() {
@@ -470,12 +470,12 @@ public class mainMenuRoot : MonoBehaviour {
 			if (lbElements==null) lbElements = new List<LeaderboardElement>();
 			
 		
-		LeaderboardElement tmpel;
-			tmpel= new LeaderboardElement();
-			tmpel.UserNick = UserNick;
-			tmpel.scoreValue = 0;
-			tmpel.scoreRank = 0;
-			lbElements.Add(tmpel);
+		LeaderboardElement playerElement;
+			playerElement= new LeaderboardElement();
+			playerElement.UserNick = UserNick;
+			playerElement.scoreValue = 0;
+			playerElement.scoreRank = 0;
+			lbElements.Add(playerElement);
 
 		}
 		
