@@ -4,7 +4,7 @@ public class tweenButtonGUI : MonoBehaviour {
 
 	public GameObject cont_Buttons;
 	public GameObject cameraInt;
-	float _i;
+	float _delay;
 	bool _tweenInLeft;
 	Vector2 basePos;
 	void Start () {
@@ -39,14 +39,14 @@ public class tweenButtonGUI : MonoBehaviour {
 		gameObject.transform.localPosition = new Vector3(tween.from.x,tween.from.y,0);
 		// The delay comes from setTweenParams, which must be called before this to stagger the
 		// buttons.
-		tween.delay = _i;
+		tween.delay = _delay;
 		tween.enabled = false;
 		tween.ResetToBeginning();
 		tween.PlayForward ();
 	}
 
-	public void  setTweenParams(float i,bool tweenInLeft){
-		_i = i;
+	public void  setTweenParams(float delay,bool tweenInLeft){
+		_delay = delay;
 		_tweenInLeft = tweenInLeft;
 	}
 
