@@ -15,8 +15,7 @@ public class startButtonClick : UnityEngine.MonoBehaviour
 			// The lock is keyed by this name and stays held after the click.
 			StateGUI.Instance.lockTween("startButtonClick");
 			MinigameBase.m_state = MinigameBase.MG_State.Disabled;
-			var mainmenu = this.GetComponent<mainmenuClick>();
-			mainmenu.startGameClick(false, StateGUI.Instance.needShowTutorial());
+			this.GetComponent<mainmenuClick>().startGameClick(false, StateGUI.Instance.needShowTutorial());
 			loadGameScene();
 			// Clearing the flag last makes later clicks fail the check above until something sets
 			// it true again.
@@ -26,7 +25,6 @@ public class startButtonClick : UnityEngine.MonoBehaviour
 	
 	void loadGameScene()
 	{
-		UnityEngine.Transform transform = UnityEngine.GameObject.Find("btn_Option").transform;
-		transform.GetComponent<ingameOption>().StartGame();
+		UnityEngine.GameObject.Find("btn_Option").transform.GetComponent<ingameOption>().StartGame();
 	}
 }

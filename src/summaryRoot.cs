@@ -225,9 +225,7 @@ public class summaryRoot : MonoBehaviour
 	public void OnMenuClick()
 	{
 		HideSummary();
-		ingameOption option = GameObject.Find("btn_Option").GetComponent<ingameOption>();
-		
-		option.QuitGame();
+		GameObject.Find("btn_Option").GetComponent<ingameOption>().QuitGame();
 	}
 	
 	public void OnShareClick()
@@ -240,8 +238,7 @@ public class summaryRoot : MonoBehaviour
 		HideSummary();
 		// The ads event is raised before the minigame resets.
 		Singleton<GameManager>.Instance.EventManager.CallOnShowAdsEvent(new EventData("OnShowAdsEvent"));
-		MinigameBase _minigameBase = GameObject.FindWithTag("GameCamera").GetComponent<MinigameBase>();
-		_minigameBase.ResetMinigame();
+		GameObject.FindWithTag("GameCamera").GetComponent<MinigameBase>().ResetMinigame();
 	}
 	
 	public void OnRemoveAdsClick()
