@@ -13,7 +13,7 @@ public class btnSoundOnOffGUI : MonoBehaviour
 	}
 
 	
-	public void setMusicToggle(bool newToggle)
+	public void setSoundToggle(bool newToggle)
 	{
 		
 		// Stored values follow the music toggle: 2 for off, 1 for on.
@@ -57,8 +57,8 @@ public class btnSoundOnOffGUI : MonoBehaviour
 	{
 		if (toggle.GetComponent<toggle_modGUI>().isToggle != isToggleCashe)
 		{
-			setMusicToggle(toggle.GetComponent<toggle_modGUI>().isToggle);
-			// The click is played after setMusicToggle, so turning sound on is followed by an
+			setSoundToggle(toggle.GetComponent<toggle_modGUI>().isToggle);
+			// The click is played after setSoundToggle, so turning sound on is followed by an
 			// audible click.
 			Sound.SoundManager.Instance.soundClick();
 		}

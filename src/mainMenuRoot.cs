@@ -247,7 +247,7 @@ public class mainMenuRoot : MonoBehaviour {
 			SoundManager.Instance.playMusic();
 		}
 		GameObject.Find("btn_music").GetComponent<btnMusicOnOffGUI>().setMusicToggle(SoundManager.Instance.isPlayingMusic());
-		GameObject.Find("btn_sound").GetComponent<btnSoundOnOffGUI>().setMusicToggle(SoundManager.Instance.isPlayingSound());
+		GameObject.Find("btn_sound").GetComponent<btnSoundOnOffGUI>().setSoundToggle(SoundManager.Instance.isPlayingSound());
 		menu_Achevements.GetComponent<achievementsMenuGUI>().init();
 		
 		// "TempBackUI" is there only when returning from a game. It is destroyed after 0.8 s, and

@@ -287,7 +287,7 @@ public class option : MonoBehaviour
         // The toggles are set from SoundManager each time the panel opens, so they match the music
         // and sound state at that moment.
         btn_music.transform.FindChild("spr_toggle").GetComponent<toggle_modGUI>().setToggle(SoundManager.Instance.isPlayingMusic());
-        btn_sound.GetComponent<btnSoundOnOffGUI>().setMusicToggle(SoundManager.Instance.isPlayingSound());
+        btn_sound.GetComponent<btnSoundOnOffGUI>().setSoundToggle(SoundManager.Instance.isPlayingSound());
 
         GameObject.Find("UI Root").GetComponent<mainMenuRoot>().isMainMenuActiveNow = false;
 
