@@ -83,10 +83,10 @@ public class btnHelpGUI : MonoBehaviour
         GameObject tutorial2pref = Resources.Load("tutorial2") as GameObject;
         GameObject tutorial3pref = Resources.Load("tutorial3") as GameObject;
         GameObject tutorial4pref = Resources.Load("tutorial4") as GameObject;
-        tutorial1 = Instantiate(tutorial1pref) as GameObject;
-        tutorial2 = Instantiate(tutorial2pref) as GameObject;
-        tutorial3 = Instantiate(tutorial3pref) as GameObject;
-        tutorial4 = Instantiate(tutorial4pref) as GameObject;
+        tutorial1 = Instantiate(tutorial1pref);
+        tutorial2 = Instantiate(tutorial2pref);
+        tutorial3 = Instantiate(tutorial3pref);
+        tutorial4 = Instantiate(tutorial4pref);
         list.Add(tutorial1);
         list.Add(tutorial2);
         list.Add(tutorial3);

@@ -10,8 +10,7 @@ public class startTutorialClick : UnityEngine.MonoBehaviour
 	public void startGameAfterTutorialClick ()
 	{
 		tutorialMenuGUI.gameObject.SetActive(false);
-		UnityEngine.Transform transform = UnityEngine.GameObject.Find("btn_Option").transform;
-		transform.GetComponent<ingameOption>().StartGame();
+		UnityEngine.GameObject.Find("btn_Option").transform.GetComponent<ingameOption>().StartGame();
 	}
 	
 	/// <summary>
