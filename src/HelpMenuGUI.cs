@@ -102,11 +102,10 @@ public class HelpMenuGUI : MonoBehaviour
     public void setPanel()
     {
         UIPanel panel = panelSlide.transform.GetComponent<UIPanel>();
-        // Despite its name, this holds a height in world units (screen pixels times orthographic
-        // size), not a ratio.
-        float heightToWidthRatio = (float)Screen.height * cameraInt.GetComponent<Camera>().orthographicSize;
+        // A height in world units: screen pixels times orthographic size.
+        float panelHeight = (float)Screen.height * cameraInt.GetComponent<Camera>().orthographicSize;
         // Width is shrunk by the option button collider's y size to leave room for that button.
-        panel.SetRect(0, 0, ((float)Screen.width * cameraInt.GetComponent<Camera>().orthographicSize - btn_Option.GetComponent<BoxCollider>().size.y), heightToWidthRatio);
+        panel.SetRect(0, 0, ((float)Screen.width * cameraInt.GetComponent<Camera>().orthographicSize - btn_Option.GetComponent<BoxCollider>().size.y), panelHeight);
     }
 
     /// <summary>
@@ -256,10 +255,10 @@ public class HelpMenuGUI : MonoBehaviour
         setDotOne();
         GameObject sliding_panel = gameObject.transform.FindChild("cont_Panel").FindChild("cont_SwipePanel").gameObject;
         TweenPosition tp = sliding_panel.GetComponent<TweenPosition>();
-        float temppos = sliding_panel.transform.localPosition.x;
+        float currentX = sliding_panel.transform.localPosition.x;
 
         tp.ResetToBeginning();
-        tp.from.x = temppos;
+        tp.from.x = currentX;
         // Portrait page one sits at a quarter of the collider width; landscape uses 0 to match the
         // layout set in Start.
         tp.to.x = gameObject.GetComponent<BoxCollider>().size.x / 4;
@@ -290,10 +289,10 @@ public class HelpMenuGUI : MonoBehaviour
         setDotTwo();
         GameObject sliding_panel = gameObject.transform.FindChild("cont_Panel").FindChild("cont_SwipePanel").gameObject;
         TweenPosition tp = sliding_panel.GetComponent<TweenPosition>();
-        float temppos = sliding_panel.transform.localPosition.x;
+        float currentX = sliding_panel.transform.localPosition.x;
 
         tp.ResetToBeginning();
-        tp.from.x = temppos;
+        tp.from.x = currentX;
         tp.to.x = -gameObject.GetComponent<BoxCollider>().size.x / 4;
         if (!GlobalGUIData.Instance.verticalInterface)
         {

@@ -121,8 +121,8 @@ public class TutorialMenuGUI : MonoBehaviour
     public void setPanel()
     {
         UIPanel panel = panelSlide.transform.GetComponent<UIPanel>();
-        float heightToWidthRatio = (float)Screen.height * cameraInt.GetComponent<Camera>().orthographicSize;
-        panel.SetRect(0, 0, ((float)Screen.width * cameraInt.GetComponent<Camera>().orthographicSize - btn_Option.GetComponent<BoxCollider>().size.y), heightToWidthRatio);
+        float panelHeight = (float)Screen.height * cameraInt.GetComponent<Camera>().orthographicSize;
+        panel.SetRect(0, 0, ((float)Screen.width * cameraInt.GetComponent<Camera>().orthographicSize - btn_Option.GetComponent<BoxCollider>().size.y), panelHeight);
     }
 
     public void startShowSlide()
@@ -257,10 +257,10 @@ public class TutorialMenuGUI : MonoBehaviour
         setDotOne();
         GameObject sliding_panel = gameObject.transform.FindChild("cont_Panel").FindChild("cont_SwipePanel").gameObject;
         TweenPosition tp = sliding_panel.GetComponent<TweenPosition>();
-        float temppos = sliding_panel.transform.localPosition.x;
+        float currentX = sliding_panel.transform.localPosition.x;
 
         tp.ResetToBeginning();
-        tp.from.x = temppos;
+        tp.from.x = currentX;
         tp.to.x = gameObject.GetComponent<BoxCollider>().size.x / 4;
         if (!GlobalGUIData.Instance.verticalInterface)
         {
@@ -288,10 +288,10 @@ public class TutorialMenuGUI : MonoBehaviour
         setDotTwo();
         GameObject sliding_panel = gameObject.transform.FindChild("cont_Panel").FindChild("cont_SwipePanel").gameObject;
         TweenPosition tp = sliding_panel.GetComponent<TweenPosition>();
-        float temppos = sliding_panel.transform.localPosition.x;
+        float currentX = sliding_panel.transform.localPosition.x;
 
         tp.ResetToBeginning();
-        tp.from.x = temppos;
+        tp.from.x = currentX;
         // Landscape page two is at -2400, where Start places btn_Play, so the play button appears
         // on page two.
         tp.to.x = -gameObject.GetComponent<BoxCollider>().size.x / 4;
