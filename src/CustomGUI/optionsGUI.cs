@@ -122,25 +122,25 @@ namespace CustomGUI
 		void onHelp()
 		{
 			hide();
-			MonoBehaviour mainMenu = (MonoBehaviour)helpScreenGUI.GetComponent(typeof(MonoBehaviour));
-			IScene mainMenuShow = (IScene)mainMenu;
-			mainMenuShow.show();
+			MonoBehaviour helpScreen = (MonoBehaviour)helpScreenGUI.GetComponent(typeof(MonoBehaviour));
+			IScene helpScreenShow = (IScene)helpScreen;
+			helpScreenShow.show();
 		}
 		
 		void onStats()
 		{
 			hide();
-			MonoBehaviour mainMenu = (MonoBehaviour)statsScreenGUI.GetComponent(typeof(MonoBehaviour));
-			IScene mainMenuShow = (IScene)mainMenu;
-			mainMenuShow.show();			
+			MonoBehaviour statsScreen = (MonoBehaviour)statsScreenGUI.GetComponent(typeof(MonoBehaviour));
+			IScene statsScreenShow = (IScene)statsScreen;
+			statsScreenShow.show();			
 		}
 		
 		void onCredits()
 		{
 			hide();
-			MonoBehaviour mainMenu = (MonoBehaviour)creditsScreenGUI.GetComponent(typeof(MonoBehaviour));
-			IScene mainMenuShow = (IScene)mainMenu;
-			mainMenuShow.show();			
+			MonoBehaviour creditsScreen = (MonoBehaviour)creditsScreenGUI.GetComponent(typeof(MonoBehaviour));
+			IScene creditsScreenShow = (IScene)creditsScreen;
+			creditsScreenShow.show();			
 		}
 
 		public void show()
@@ -159,17 +159,17 @@ namespace CustomGUI
 		public void hide()
 		{
 			enabled = false;
-			MonoBehaviour mainMenu = (MonoBehaviour)helpScreenGUI.GetComponent(typeof(MonoBehaviour));
-			IScene mainMenuShow = (IScene)mainMenu;
-			mainMenuShow.hide();
+			MonoBehaviour screen = (MonoBehaviour)helpScreenGUI.GetComponent(typeof(MonoBehaviour));
+			IScene screenHide = (IScene)screen;
+			screenHide.hide();
 			
-			mainMenu = (MonoBehaviour)statsScreenGUI.GetComponent(typeof(MonoBehaviour));
-			mainMenuShow = (IScene)mainMenu;
-			mainMenuShow.hide();
+			screen = (MonoBehaviour)statsScreenGUI.GetComponent(typeof(MonoBehaviour));
+			screenHide = (IScene)screen;
+			screenHide.hide();
 			
-			mainMenu = (MonoBehaviour)creditsScreenGUI.GetComponent(typeof(MonoBehaviour));
-			mainMenuShow = (IScene)mainMenu;
-			mainMenuShow.hide();
+			screen = (MonoBehaviour)creditsScreenGUI.GetComponent(typeof(MonoBehaviour));
+			screenHide = (IScene)screen;
+			screenHide.hide();
 		}
 
 		private void startTween(string invokeFunctName)

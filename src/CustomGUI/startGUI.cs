@@ -56,25 +56,25 @@ namespace CustomGUI
 		{
 			buttonTweenLeft.clearValue();			
 			hide();
-			MonoBehaviour mainMenu = (MonoBehaviour)leaderBoardGUI.GetComponent(typeof(MonoBehaviour));
-			IScene mainMenuShow = (IScene)mainMenu;
-			mainMenuShow.show();
+			MonoBehaviour leaderBoard = (MonoBehaviour)leaderBoardGUI.GetComponent(typeof(MonoBehaviour));
+			IScene leaderBoardShow = (IScene)leaderBoard;
+			leaderBoardShow.show();
 		}
 		void onAchievs()
 		{
 			buttonTweenLeft.clearValue();
 			hide();
-			MonoBehaviour mainMenu = (MonoBehaviour)achievementsGUI.GetComponent(typeof(MonoBehaviour));
-			IScene mainMenuShow = (IScene)mainMenu;
-			mainMenuShow.show();
+			MonoBehaviour achievements = (MonoBehaviour)achievementsGUI.GetComponent(typeof(MonoBehaviour));
+			IScene achievementsShow = (IScene)achievements;
+			achievementsShow.show();
 		}
 		void onStart()
 		{
 			buttonTweenLeft.clearValue();
 			hide();
 			MonoBehaviour gameIntro = (MonoBehaviour)gameIntroGUI.GetComponent(typeof(MonoBehaviour));
-			IScene mainMenuShow = (IScene)gameIntro;
-			mainMenuShow.show();
+			IScene gameIntroShow = (IScene)gameIntro;
+			gameIntroShow.show();
 
 			// Needs an object named Main_pref in the scene, or this throws. It is inactive until
 			// now, so it is looked up among all objects, inactive ones included.
