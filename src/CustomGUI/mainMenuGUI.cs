@@ -62,24 +62,24 @@ namespace CustomGUI
 			// One offset moves all four buttons together.
 			deltaX = buttonTween.getValue() ;
 			float deltaY = 0 ;
-			if(GUI.Button(new Rect(deltaX + Screen.width / 2, deltaY, 200, 80), "Play"))
+			if(GUI.Button(new Rect(deltaX + Screen.width / 2, deltaY, GeneralGUI.MM_BUTTON_WIDTH, GeneralGUI.MM_BUTTON_HEIGHT), "Play"))
 			{
 				// The action runs only after the slide-out ends, when ButtonsTweener invokes it by
 				// this name.
 				startTween("onPlay");
 			}
 			
-			if(GUI.Button(new Rect(deltaX + Screen.width / 2, deltaY + 100, 200, 80), "Option"))
+			if(GUI.Button(new Rect(deltaX + Screen.width / 2, deltaY + 100, GeneralGUI.MM_BUTTON_WIDTH, GeneralGUI.MM_BUTTON_HEIGHT), "Option"))
 			{
 				startTween("onOptions");
 			}
 			
-			if(GUI.Button(new Rect(deltaX + Screen.width / 2, deltaY + 200, 200, 80), "More Games"))
+			if(GUI.Button(new Rect(deltaX + Screen.width / 2, deltaY + 200, GeneralGUI.MM_BUTTON_WIDTH, GeneralGUI.MM_BUTTON_HEIGHT), "More Games"))
 			{
 				startTween("onMoreGames");
 			}
 			
-			if(GUI.Button(new Rect(deltaX + Screen.width / 2, deltaY + 300, 200, 80), "PlayerName"))
+			if(GUI.Button(new Rect(deltaX + Screen.width / 2, deltaY + 300, GeneralGUI.MM_BUTTON_WIDTH, GeneralGUI.MM_BUTTON_HEIGHT), "PlayerName"))
 			{
 				startTween("onPlayer");
 			}

@@ -50,7 +50,7 @@ namespace CustomGUI
 			float y = 0;
 			// Buttons sit at Screen.width/2 plus the tween offset, so at offset 0 their left edge
 			// is the screen centre.
-			if( GUI.Button( new Rect(deltaX + Screen.width/2, y, 200, 50),"music") )
+			if( GUI.Button( new Rect(deltaX + Screen.width/2, y, GeneralGUI.OM_BUTTON_WIDTH, GeneralGUI.OM_BUTTON_HEIGHT),"music") )
 			{
 				if (SoundManager.Instance.isPlayingMusic()) 
 				{
@@ -71,37 +71,37 @@ namespace CustomGUI
 						ProfileManager.Instance.currentProfile().Music = 1;				
 				}
 			}
-			if( GUI.Button( new Rect(deltaX + Screen.width / 2, y+60, 200, 50),"sound") )
+			if( GUI.Button( new Rect(deltaX + Screen.width / 2, y+60, GeneralGUI.OM_BUTTON_WIDTH, GeneralGUI.OM_BUTTON_HEIGHT),"sound") )
 			{
 			}
 
-				if( GUI.Button( new Rect(  deltaX + Screen.width / 2, y+120, 200, 50), "help") )
+				if( GUI.Button( new Rect(  deltaX + Screen.width / 2, y+120, GeneralGUI.OM_BUTTON_WIDTH, GeneralGUI.OM_BUTTON_HEIGHT), "help") )
 			{	
 				// The handler name is run by the tweener after the slide-out, so it must match a
 				// method on this class.
 				startTween ("onHelp");
 			}
-				if( GUI.Button( new Rect(deltaX + Screen.width/2, y+180, 200, 50),"restore purchases") )
+				if( GUI.Button( new Rect(deltaX + Screen.width/2, y+180, GeneralGUI.OM_BUTTON_WIDTH, GeneralGUI.OM_BUTTON_HEIGHT),"restore purchases") )
 			{
 
 			}
-				if( GUI.Button( new Rect(deltaX + Screen.width / 2, y+240, 200, 50),"facebook login") )
+				if( GUI.Button( new Rect(deltaX + Screen.width / 2, y+240, GeneralGUI.OM_BUTTON_WIDTH, GeneralGUI.OM_BUTTON_HEIGHT),"facebook login") )
 			{
 
 			}
-				if( GUI.Button( new Rect(deltaX + Screen.width/2, y+300, 200, 50),"game stats") )
+				if( GUI.Button( new Rect(deltaX + Screen.width/2, y+300, GeneralGUI.OM_BUTTON_WIDTH, GeneralGUI.OM_BUTTON_HEIGHT),"game stats") )
 			{ 
 				startTween ("onStats");
 			}
-			if( GUI.Button( new Rect(deltaX + Screen.width/2, y+360, 200, 50),"credits") )
+			if( GUI.Button( new Rect(deltaX + Screen.width/2, y+360, GeneralGUI.OM_BUTTON_WIDTH, GeneralGUI.OM_BUTTON_HEIGHT),"credits") )
 			{
 				startTween ("onCredits");
 			}
-			if( GUI.Button( new Rect(deltaX + Screen.width/2, y+420, 200, 50),"remove ads") )
+			if( GUI.Button( new Rect(deltaX + Screen.width/2, y+420, GeneralGUI.OM_BUTTON_WIDTH, GeneralGUI.OM_BUTTON_HEIGHT),"remove ads") )
 			{
 				
 			}
-			if( GUI.Button( new Rect( deltaX + Screen.width/2, y+480, 200, 50), "back") )
+			if( GUI.Button( new Rect( deltaX + Screen.width/2, y+480, GeneralGUI.OM_BUTTON_WIDTH, GeneralGUI.OM_BUTTON_HEIGHT), "back") )
 				back();
 		}
 			

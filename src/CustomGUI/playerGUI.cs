@@ -57,7 +57,7 @@ namespace CustomGUI
 			// Make a scroll bar to slect different profiles
 			scrollList();
 			
-			if( GUI.Button( new Rect( Screen.width/2 + deltaX,	Screen.height/2, 200, 80), "add new player"))
+			if( GUI.Button( new Rect( Screen.width/2 + deltaX,	Screen.height/2, GeneralGUI.PM_BUTTON_WIDTH, GeneralGUI.PM_BUTTON_HEIGHT), "add new player"))
 			{
 				notAllowedGUI = true;
 				newProfileName = "name of the new profile";
@@ -66,7 +66,7 @@ namespace CustomGUI
 			
 			// The button is drawn before the flag is checked, so it still shows while the modal is
 			// open but does nothing.
-			if( GUI.Button( new Rect( Screen.width/2 + deltaX,	Screen.height/2 + 100, 200, 80), "delete") && !notAllowedGUI)
+			if( GUI.Button( new Rect( Screen.width/2 + deltaX,	Screen.height/2 + 100, GeneralGUI.PM_BUTTON_WIDTH, GeneralGUI.PM_BUTTON_HEIGHT), "delete") && !notAllowedGUI)
 			{
 				ArrayList profilesList = ProfileManager.Instance.ProfilesList();
 				// Guards against no selection and against an index past the end of the list after
@@ -85,7 +85,7 @@ namespace CustomGUI
 				}
 			}
 			
-			if( GUI.Button( new Rect( Screen.width/2 + deltaX, Screen.height/2 + 200, 200, 80), "facebook icon") && !notAllowedGUI)
+			if( GUI.Button( new Rect( Screen.width/2 + deltaX, Screen.height/2 + 200, GeneralGUI.PM_BUTTON_WIDTH, GeneralGUI.PM_BUTTON_HEIGHT), "facebook icon") && !notAllowedGUI)
 			{
 			}
 			//display the methods contained below as overlays on the GUI drawn display screen
@@ -117,7 +117,7 @@ namespace CustomGUI
 		private void createNewProfile()
 		{
 
-			GUI.ModalWindow(1, new Rect(Screen.width/2, Screen.height/2, 160, 100),
+			GUI.ModalWindow(1, new Rect(Screen.width/2, Screen.height/2, GeneralGUI.PM_NEW_PLAYER_MODAL_WIDTH, GeneralGUI.PM_NEW_PLAYER_MODAL_HEIGHT),
                 modalNewPlayer , "My Window");
 		}
 		
@@ -125,14 +125,14 @@ namespace CustomGUI
 		{
 			// The name is limited to 60 characters.
 			newProfileName = GUI.TextField(new Rect(0, 15, 160, 50), newProfileName, 60);
-			if (GUI.Button(new Rect(0, 70,100,30), "ok"))
+			if (GUI.Button(new Rect(0, 70, GeneralGUI.PM_NEW_PLAYER_MODAL_BUTTON_WIDTH, GeneralGUI.PM_NEW_PLAYER_MODAL_BUTTON_HEIGHT), "ok"))
 			{
 				ProfileManager.Instance.addNewProfile(newProfileName, statsJSONfile.text, achievsJSONfile.text);
 				notAllowedGUI = false;
 			}
 			// Cancel only closes the modal when at least one profile exists, so the user cannot
 			// leave with none.
-			if (GUI.Button(new Rect(80, 70,100,30), "cancel") && ProfileManager.Instance.ProfilesList().Count > 0)
+			if (GUI.Button(new Rect(80, 70, GeneralGUI.PM_NEW_PLAYER_MODAL_BUTTON_WIDTH, GeneralGUI.PM_NEW_PLAYER_MODAL_BUTTON_HEIGHT), "cancel") && ProfileManager.Instance.ProfilesList().Count > 0)
 			{	    
 				notAllowedGUI = false;
 			}
