@@ -97,9 +97,9 @@ public class LeaderboardManager
 	
 	public void Delete(string userID)
 	{
-		LeaderboardRow r = LeaderboardTable.Find(l => l.UserID == userID);
-		if(r != null)
-			LeaderboardTable.Remove(r);
+		LeaderboardRow row = LeaderboardTable.Find(l => l.UserID == userID);
+		if(row != null)
+			LeaderboardTable.Remove(row);
 	}
 	
 	private void UpdateRanks()
@@ -128,29 +128,28 @@ public class LeaderboardManager
 	
 	public List<LeaderboardElement> getLeaderboardDataLocal()
 	{
-		List<LeaderboardElement> ll;
-		ll = new List<LeaderboardElement>();
-		LeaderboardElement l;
-		l = new LeaderboardElement();
+		List<LeaderboardElement> list;
+		list = new List<LeaderboardElement>();
+		LeaderboardElement element;
+		element = new LeaderboardElement();
 		for(int i = 0; i < LeaderboardTable.Count; ++i)
 		{
-			l.scoreRank 	= LeaderboardTable[i].Rank;
+			element.scoreRank 	= LeaderboardTable[i].Rank;
 			// Scores are cast to uint, so a negative score becomes a very large value.
-			l.scoreValue 	= (uint)LeaderboardTable[i].Score;
-			l.UserID		= LeaderboardTable[i].UserID;
-			l.UserNick		= LeaderboardTable[i].UserName;
-			l.isFB			= LeaderboardTable[i].isFB;
-			ll.Add (l);
+			element.scoreValue 	= (uint)LeaderboardTable[i].Score;
+			element.UserID		= LeaderboardTable[i].UserID;
+			element.UserNick		= LeaderboardTable[i].UserName;
+			element.isFB			= LeaderboardTable[i].isFB;
+			list.Add (element);
 		}
-		return ll;
+		return list;
 	}
 	
 	public void RemoveZeros()
 	{
 		if(LeaderboardTable != null)
 		{
-			int c = LeaderboardTable.Count;
-			for(int i = c-1; i >=0; --i)
+			for(int i = LeaderboardTable.Count-1; i >=0; --i)
 			{
 				if(LeaderboardTable[i].Score == 0)
 					LeaderboardTable.RemoveAt(i);
@@ -160,16 +159,16 @@ public class LeaderboardManager
 
 	public bool ScoreInTop10( int value)
 	{
-		// Walks from the bottom so r ends as the rank of the highest row beaten; e.g. 620 against
+		// Walks from the bottom so rank ends as the rank of the highest row beaten; e.g. 620 against
 		// the sample data beats the 600 row, rank 3.
-		int r = int.MaxValue;
+		int rank = int.MaxValue;
 		for(int i = LeaderboardTable.Count-1; i >= 0; --i)
 		{
 			if(LeaderboardTable[i].Score < value )
-				r = LeaderboardTable[i].Rank;
+				rank = LeaderboardTable[i].Rank;
 		}
 		// With fewer than 10 rows any score counts as top 10.
-		if( r < 11 || LeaderboardTable.Count < 10)
+		if( rank < 11 || LeaderboardTable.Count < 10)
 			return true;
 		else
 			return false;
@@ -178,13 +177,13 @@ public class LeaderboardManager
 	public int BestScore()
 	{
 		// An empty table returns int.MinValue.
-		int r = int.MinValue;
-		foreach ( LeaderboardRow WTF in LeaderboardTable )
+		int best = int.MinValue;
+		foreach ( LeaderboardRow row in LeaderboardTable )
 		{
-			if(WTF.Score > r)
-				r = WTF.Score;
+			if(row.Score > best)
+				best = row.Score;
 		}
 		
-		return r;
+		return best;
 	}
 }
