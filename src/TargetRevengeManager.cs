@@ -68,9 +68,9 @@ public class TargetRevengeManager
             {
                 // Read, change, then write back, so the update reaches the list whether
                 // LeaderboardElement is a value or a reference type.
-                LeaderboardElement tmp = list[i];
-                tmp.UserNick = user.userName;
-                list[i] = tmp;
+                LeaderboardElement element = list[i];
+                element.UserNick = user.userName;
+                list[i] = element;
             }
             else
             {
@@ -154,15 +154,15 @@ public class TargetRevengeManager
             {
                 if ((list[i].UserID == ProfileManager.Instance.currentProfile().fbID )&& (list[i].isFB)) //если является facebook'ом и это id игрока
                 {
-                    LeaderboardElement tmp = list[i];
-                    tmp.scoreValue = ProfileManager.Instance.currentProfile().FBScore;
-                    list[i] = tmp;
+                    LeaderboardElement element = list[i];
+                    element.scoreValue = ProfileManager.Instance.currentProfile().FBScore;
+                    list[i] = element;
                 }
                 if ((list[i].UserNick == ProfileManager.Instance.currentProfile().name) && (!list[i].isFB))
                 {
-                    LeaderboardElement tmp = list[i];
-                    tmp.scoreValue = ProfileManager.Instance.currentProfile().Score;
-                    list[i] = tmp;
+                    LeaderboardElement element = list[i];
+                    element.scoreValue = ProfileManager.Instance.currentProfile().Score;
+                    list[i] = element;
                 }
             }
         }
@@ -215,11 +215,11 @@ public class TargetRevengeManager
 
         if (casheListStr != string.Empty)
         {
-            Dictionary<string, object> dict_fb_data = Json.Deserialize(casheListStr) as Dictionary<string, object>;
+            Dictionary<string, object> dictFromCashe = Json.Deserialize(casheListStr) as Dictionary<string, object>;
 
             IList listFromCashe=null;
             // With several keys, the value of the last one wins.
-            foreach (KeyValuePair<string, object> pair in dict_fb_data)
+            foreach (KeyValuePair<string, object> pair in dictFromCashe)
             {
                 listFromCashe = pair.Value as IList;
             }
@@ -332,54 +332,54 @@ public class TargetRevengeManager
             cashedTargetsList = new List<RankInt>();
         }
 
-        Dictionary<string, object> dict1 = Json.Deserialize(jsonTestLeaderBoard) as Dictionary<string, object>;
+        Dictionary<string, object> leaderboardDict = Json.Deserialize(jsonTestLeaderBoard) as Dictionary<string, object>;
 
-        IList list1 = null;
+        IList leaderboardNames = null;
 
-        foreach (KeyValuePair<string, object> pair in dict1)
+        foreach (KeyValuePair<string, object> pair in leaderboardDict)
         {
-            list1 = pair.Value as IList;
+            leaderboardNames = pair.Value as IList;
         }
         //тестирование - вывод на лидерборд общего списка мишеней с планшета напрямую исключая текущего playerа
         List<LeaderboardElement> arrInt = new List<LeaderboardElement>();
         // Ranks start at 1 in array order, and scores step down by 50. Four names give 150, 100,
         // 50, 0.
         int rankCounter = 0;
-        foreach (object item_level in list1) //getting leaderboard (with testing targets)
+        foreach (object nick in leaderboardNames) //getting leaderboard (with testing targets)
         {
             rankCounter++;
            
-            LeaderboardElement a = new LeaderboardElement();
-            a.UserNick = item_level as string;
-            a.scoreRank = rankCounter;
-            a.scoreValue = (list1.Count - rankCounter) * 50;
-            a.isFB = false;
-            arrInt.Add(a);
+            LeaderboardElement element = new LeaderboardElement();
+            element.UserNick = nick as string;
+            element.scoreRank = rankCounter;
+            element.scoreValue = (leaderboardNames.Count - rankCounter) * 50;
+            element.isFB = false;
+            arrInt.Add(element);
 
-            if (playerNameInt == item_level as string)
+            if (playerNameInt == nick as string)
             {
                 // Stays 0 if the name is absent. With duplicate names the last position wins.
                 playerRank = rankCounter;
             }
         }
 
-        Dictionary<string, object> dict2 = Json.Deserialize(jsonTestTarget) as Dictionary<string, object>;
+        Dictionary<string, object> targetsDict = Json.Deserialize(jsonTestTarget) as Dictionary<string, object>;
 
-        IList list2 = null;
+        IList targetNames = null;
 
-        foreach (KeyValuePair<string, object> pair in dict2)
+        foreach (KeyValuePair<string, object> pair in targetsDict)
         {
-            list2 = pair.Value as IList;
+            targetNames = pair.Value as IList;
         }
 
         // Every name except the player becomes a target owned by playerNameInt.
-        foreach (object item_level in list2)  //from current player in test target database
+        foreach (object nick in targetNames)  //from current player in test target database
         {
-            if (item_level as string != playerNameInt)
+            if (nick as string != playerNameInt)
             {
-                RankInt a = new RankInt(item_level as string);
-                a.setNewTargetID(1, playerNameInt);
-                cashedTargetsList.Add(a);
+                RankInt target = new RankInt(nick as string);
+                target.setNewTargetID(1, playerNameInt);
+                cashedTargetsList.Add(target);
             }
         }
 
