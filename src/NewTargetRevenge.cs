@@ -58,8 +58,8 @@ public class NewTargetRevenge : MonoBehaviour {
 		System.Collections.Generic.List<Profile.LeaderboardElement> leaderboardList = 
 			Profile.ProfileManager.Instance.currentProfile().getLeaderboardDataLocal(false);
 		
-		bool newTT = false;
-		int tempScore;
+		bool isTargetFound = false;
+		int scoreAhead;
 		PlayerPrefs.SetInt("isRevenge", 0);
 		isRevenge = false;
 		
@@ -67,13 +67,13 @@ public class NewTargetRevenge : MonoBehaviour {
 		// Only the top five rows are considered.
 		for(int i = 0; i < Mathf.Min(leaderboardList.Count, 5); ++i)
 		{
-			tempScore = (int)leaderboardList[i].scoreValue - Profile.ProfileManager.Instance.currentProfile().Score;
+			scoreAhead = (int)leaderboardList[i].scoreValue - Profile.ProfileManager.Instance.currentProfile().Score;
 			
 			// The first row 101 to 249 points ahead becomes the target; e.g. score 450 picks the
 			// 600 row at 150 ahead.
-			if(newTT == false && tempScore > 100 && tempScore < 250)
+			if(isTargetFound == false && scoreAhead > 100 && scoreAhead < 250)
 			{
-				newTT = true;
+				isTargetFound = true;
 				
 				PlayerPrefs.SetString("targetName", leaderboardList[i].UserNick);
 				// Written under targetScore, the key TargetDefeated reads.
