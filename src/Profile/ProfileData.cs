@@ -14,7 +14,7 @@ namespace Profile
 	public class ProfileData
 	{
 		private string _name;
-		private Dictionary<string, float> list ;
+		private Dictionary<string, float> listStats ;
 		private Dictionary<string, AchievementElement> listAch;
 
 		public string fbID;
@@ -350,7 +350,7 @@ namespace Profile
 
 		public Dictionary<string, float> getStatsList()
 		{
-			return list;
+			return listStats;
 		}
 
 		public void SaveStatsList()
@@ -359,11 +359,11 @@ namespace Profile
 			{
 				// Keys are copied before looping, following the usual rule against changing a
 				// dictionary while enumerating it.
-				List<string> keys = list.Keys.Select(k => k).ToList();
+				List<string> keys = listStats.Keys.Select(k => k).ToList();
 				
 				foreach(string i in keys)
 				{
-					PlayerPrefs.SetFloat(i, list[i]); 
+					PlayerPrefs.SetFloat(i, listStats[i]); 
 				}
 				PlayerPrefs.Save();
 			}
@@ -373,16 +373,16 @@ namespace Profile
 		{
 			// Only ids from the stats JSON are kept; unknown ids are dropped, and every accepted
 			// update saves all stats to PlayerPrefs.
-			if (list.ContainsKey (id)) {
-				list [id] = value;
+			if (listStats.ContainsKey (id)) {
+				listStats [id] = value;
 				SaveStatsList();
 			}
 		}
 		
 		public float GetStat(string id)
 		{
-			if (list.ContainsKey (id)) {
-				return list [id];
+			if (listStats.ContainsKey (id)) {
+				return listStats [id];
 			}
 			return 0f;
 		}
@@ -597,20 +597,20 @@ namespace Profile
 		{	
 			JsonData ps = JsonMapper.ToObject(statsJSON);
 			
-			list = new Dictionary<string, float>();
+			listStats = new Dictionary<string, float>();
 			
 			for(int i = 0; i < ps["arrs"].Count; i++)
 			{
-				float currentAchievementValue = 0;
+				float currentStatValue = 0;
 				
 				if(Application.isMobilePlatform)
 				{
 					// Each stat is read from PlayerPrefs under its own id, matching the keys
 					// written by SaveStatsList.
-					currentAchievementValue =  PlayerPrefs.GetFloat(ps["arrs"][i].ToString(), 0f);
+					currentStatValue =  PlayerPrefs.GetFloat(ps["arrs"][i].ToString(), 0f);
 				}
 				
-				list.Add(ps["arrs"][i].ToString(), currentAchievementValue);
+				listStats.Add(ps["arrs"][i].ToString(), currentStatValue);
 			}
 		}
 
@@ -623,7 +623,7 @@ namespace Profile
 			data.LeaderboardData = Singleton<GameManager>.Instance.LeaderboardManager.LeaderboardTable;
 			data.AchievementsData = listAch;
 			
-			data.StatsList = list;
+			data.StatsList = listStats;
 			
 			data.NeedShowTutorial = NeedShowTutorial;
 			data.Music = Music;
@@ -667,7 +667,7 @@ namespace Profile
 			}
 			else
 			{
-				this.list = data.StatsList;
+				this.listStats = data.StatsList;
 			}
 			
 			if (data.NeedShowTutorial == null)
