@@ -432,7 +432,7 @@ namespace Profile
 				if ((ach.Value.androidID == id) && (ach.Value.valueMax > 1))
 				{
 					AchievementElement ae = ach.Value;
-					ae.valueCurrent = ((float)ach.Value.valueMax/100)*(float)value; 
+					ae.valueCurrent = (ach.Value.valueMax/100)*(float)value; 
 					listAch[ach.Key] = ae;
 					return;
 				}
