@@ -62,24 +62,24 @@ public class leaderboardMenuGUI : MonoBehaviour
 		{
 			cont_slide.transform.localPosition = new Vector3(cont_slide.transform.localPosition.x, -345, 0);
 
-			int num = 0;
+			int rowCount = 0;
 
 			float aboveY;
-			// Finds the first of up to 10 rows whose y falls below the screen bottom; num becomes
+			// Finds the first of up to 10 rows whose y falls below the screen bottom; rowCount becomes
 			// the visible row count, with 9 used if none overflow.
 			for (int i=1; i<= 10; i++)
 			{
 				aboveY = Screen.height / 2 * cameraInt.GetComponent<Camera>().orthographicSize + transform.FindChild("spr_ListTop").localPosition.y - (i - 1) * 100 - cont_Leaderboard.transform.localPosition.y - 200;
 				if (Screen.height * cameraInt.GetComponent<Camera>().orthographicSize < -(aboveY))
 				{
-					num = i;
+					rowCount = i;
 					break;
 				}
 			}
-			if (num == 0)
-				num = 9;
+			if (rowCount == 0)
+				rowCount = 9;
 
-			aboveY = transform.FindChild("spr_ListTop").localPosition.y - ((num - 1) * 100);
+			aboveY = transform.FindChild("spr_ListTop").localPosition.y - ((rowCount - 1) * 100);
 
 			// The list frame is sized for 10 rows here and 17 in the vertical branch, matching the
 			// scroll thresholds in createAndSortList.
@@ -91,12 +91,12 @@ public class leaderboardMenuGUI : MonoBehaviour
 			transform.FindChild("spr_ListRight").transform.localScale = new Vector3(1, Mathf.Max(0, 12.97f), 0);
 
 			UIPanel panel = cont_slide.transform.GetComponent<UIPanel>();
-			// Example: num = 9 gives -(10 * 100) / 2 = -500 as the clip center and 9 * 100 - 20 =
+			// Example: rowCount = 9 gives -(10 * 100) / 2 = -500 as the clip center and 9 * 100 - 20 =
 			// 880 as its height.
-			float positionResetY = -((num + 1) * 100) / 2;
+			float positionResetY = -((rowCount + 1) * 100) / 2;
 
 			panel.clipOffset = new Vector2(panel.clipOffset.x, 60);
-			panel.SetRect(765, positionResetY, 1272, num * 100 - 20);
+			panel.SetRect(765, positionResetY, 1272, rowCount * 100 - 20);
 		}
 
 		float cont_downListY = transform.FindChild("spr_ListBottom").localPosition.y;
@@ -212,7 +212,7 @@ public class leaderboardMenuGUI : MonoBehaviour
 
 	void createAndSortList(List<LeaderboardElement> list)
 	{
-		bool firstTimeFix = false;
+		bool isPlayerInList = false;
 
 		if(fbOnly)
 			playerName = ProfileManager.Instance.currentProfile().fbName;
@@ -243,11 +243,11 @@ public class leaderboardMenuGUI : MonoBehaviour
 		foreach (LeaderboardElement element in list)
 		{
 			if(element.UserNick == playerName)
-				firstTimeFix = true;
+				isPlayerInList = true;
 		}
 		// When the player has no entry yet, a zero-score row is appended so their row and pin can
 		// still be shown; with scoreRank left at 0 it displays " -".
-		if (!firstTimeFix)
+		if (!isPlayerInList)
 		{
 			LeaderboardElement element = new LeaderboardElement ();
 			element.scoreValue = 0;
@@ -405,15 +405,15 @@ public class leaderboardMenuGUI : MonoBehaviour
 
 	bool checkListInt(bool isUpSlide, bool isPlayer, float topLineY, GameObject cont_underlist)
 	{
-		string emeUserNick;
+		string userNick;
 		bool res = false;
-		GameObject listElems = null;
+		GameObject foundElem = null;
 
 
 		if (isPlayer)
-			emeUserNick = playerName;
+			userNick = playerName;
 		else
-			emeUserNick = targetName;
+			userNick = targetName;
 
 
 		for (int i = 0; i < cont_slide.transform.childCount; i++)
@@ -421,7 +421,7 @@ public class leaderboardMenuGUI : MonoBehaviour
 			Transform child = cont_slide.transform.GetChild(i);
 			GameObject name_txt = child.FindChild("txt_name").gameObject;
 
-			if (name_txt.GetComponent<UILabel>().text == emeUserNick)
+			if (name_txt.GetComponent<UILabel>().text == userNick)
 			{
 				if (isUpSlide)
 				{
@@ -429,9 +429,9 @@ public class leaderboardMenuGUI : MonoBehaviour
 					// the bottom edge the row stays active and only a copy is pinned.
 					if (cont_slide.transform.GetChild(i).position.y > topLineY)
 					{
-						listElems = cont_slide.transform.GetChild(i).gameObject;
+						foundElem = cont_slide.transform.GetChild(i).gameObject;
 
-						listElems.SetActive(false);
+						foundElem.SetActive(false);
 
 						res = true;
 
@@ -450,7 +450,7 @@ public class leaderboardMenuGUI : MonoBehaviour
 
 					if (pos < topLineY)
 					{
-						listElems = cont_slide.transform.GetChild(i).gameObject;
+						foundElem = cont_slide.transform.GetChild(i).gameObject;
 						res = true;
 						break;
 					}
@@ -463,9 +463,9 @@ public class leaderboardMenuGUI : MonoBehaviour
 
 		if (res)
 		{
-			cont_underlist.transform.FindChild("cont_leaderboardElement").transform.FindChild("txt_num").GetComponent<UILabel>().text = listElems.transform.FindChild("txt_num").GetComponent<UILabel>().text;
-			cont_underlist.transform.FindChild("cont_leaderboardElement").transform.FindChild("txt_name").GetComponent<UILabel>().text = listElems.transform.FindChild("txt_name").GetComponent<UILabel>().text;
-			cont_underlist.transform.FindChild("cont_leaderboardElement").transform.FindChild("txt_value").GetComponent<UILabel>().text = listElems.transform.FindChild("txt_value").GetComponent<UILabel>().text;
+			cont_underlist.transform.FindChild("cont_leaderboardElement").transform.FindChild("txt_num").GetComponent<UILabel>().text = foundElem.transform.FindChild("txt_num").GetComponent<UILabel>().text;
+			cont_underlist.transform.FindChild("cont_leaderboardElement").transform.FindChild("txt_name").GetComponent<UILabel>().text = foundElem.transform.FindChild("txt_name").GetComponent<UILabel>().text;
+			cont_underlist.transform.FindChild("cont_leaderboardElement").transform.FindChild("txt_value").GetComponent<UILabel>().text = foundElem.transform.FindChild("txt_value").GetComponent<UILabel>().text;
 
 			if (!cont_underlist.activeSelf)
 			{
