@@ -29,7 +29,7 @@ public class summ_ShareButton : MonoBehaviour
 		}
 		
 		// The text claims a new high score whatever the score actually is.
-		string score = "I just posted a new high score! Try to beat me!";
+		string description = "I just posted a new high score! Try to beat me!";
 		string link = Consts.FACEBOOK_APP_URL;
 		
 		FB.Feed(
@@ -37,7 +37,7 @@ public class summ_ShareButton : MonoBehaviour
 			link,
 			Consts.FACEBOOK_APP_NAME,
 			Consts.FACEBOOK_APP_NAME,
-			score,
+			description,
 			Consts.FACEBOOK_APP_IMAGE,
 			string.Empty,
 			string.Empty,
