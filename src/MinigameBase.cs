@@ -153,7 +153,7 @@ public class MinigameBase : MonoBehaviour
 	
 	protected virtual void OnMouseMove(Vector2 newPos)
 	{
-		m_downGamePos = (Vector2)(newPos);
+		m_downGamePos = newPos;
 	}
 
 	protected virtual void UpdateInput()
@@ -655,7 +655,7 @@ public class MinigameBase : MonoBehaviour
 		
 		// World position from the game camera goes to screen pixels, then back into the NGUI
 		// camera's world space so the popup lands over the same spot.
-		Vector2 realPos = (Vector2)(m_camera.GetComponent<Camera>().WorldToScreenPoint((Vector3)(startPos)));
+		Vector2 realPos = (Vector2)(m_camera.GetComponent<Camera>().WorldToScreenPoint(startPos));
 		realPos = (Vector2)(((Camera)m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt).GetComponent<Camera>().ScreenToWorldPoint((Vector3)(realPos)));
 		
 		// Horizontal limit is half of m_textMaxWidth in game units, converted through screen space
@@ -714,7 +714,7 @@ public class MinigameBase : MonoBehaviour
 		UILabel rightLabel = rightText.GetComponent<UILabel>();
 		rightLabel.text = atext2;
 		
-		Vector2 realPos = (Vector2)(m_camera.GetComponent<Camera>().WorldToScreenPoint((Vector3)(startPos)));
+		Vector2 realPos = (Vector2)(m_camera.GetComponent<Camera>().WorldToScreenPoint(startPos));
 		realPos = (Vector2)(((Camera)m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt).GetComponent<Camera>().ScreenToWorldPoint((Vector3)(realPos)));
 		
 		float spaceWidth = 6.0f;

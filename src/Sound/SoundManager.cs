@@ -97,7 +97,7 @@ namespace Sound
             }
             GameObject go = GameObject.Find("Sound");
 
-            AudioSource audio = go.GetComponent<AudioSource>() as AudioSource;
+            AudioSource audio = go.GetComponent<AudioSource>();
             audio.Play();
         }
 
@@ -106,17 +106,17 @@ namespace Sound
             isMusic = true;
 
             GameObject go = GameObject.Find("Music");
-            music = go.GetComponent<AudioSource>() as AudioSource;
+            music = go.GetComponent<AudioSource>();
             music.loop = true;
 
-            soundTween = go.GetComponent<soundTweener>() as soundTweener;
+            soundTween = go.GetComponent<soundTweener>();
             // The fetch is repeated after AddComponent, so soundTween is set whether or not the
             // component existed.
             if (soundTween == null)
             {
                 go.AddComponent<soundTweener>();
             }
-            soundTween = go.GetComponent<soundTweener>() as soundTweener;
+            soundTween = go.GetComponent<soundTweener>();
             
             // Starts silent so soundTweener raises the volume instead of the music starting loud.
             music.volume = 0.0f;
@@ -128,14 +128,14 @@ namespace Sound
         {
             isMusic = false;
             GameObject go = GameObject.FindGameObjectWithTag("Sound");
-            music = go.GetComponent<AudioSource>() as AudioSource;
+            music = go.GetComponent<AudioSource>();
 
-            soundTween = go.GetComponent<soundTweener>() as soundTweener;
+            soundTween = go.GetComponent<soundTweener>();
             if (soundTween == null)
             {
                 go.AddComponent<soundTweener>();
             }
-            soundTween = go.GetComponent<soundTweener>() as soundTweener;
+            soundTween = go.GetComponent<soundTweener>();
 
             // Doesn't call Stop. Only tweens the volume down.
             soundTween.startTween(music, 0.0f, 0.1f);
