@@ -656,13 +656,13 @@ public class MinigameBase : MonoBehaviour
 		// World position from the game camera goes to screen pixels, then back into the NGUI
 		// camera's world space so the popup lands over the same spot.
 		Vector2 realPos = (Vector2)(m_camera.GetComponent<Camera>().WorldToScreenPoint(startPos));
-		realPos = (Vector2)(((Camera)m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt).GetComponent<Camera>().ScreenToWorldPoint((Vector3)(realPos)));
+		realPos = (Vector2)(m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt.GetComponent<Camera>().ScreenToWorldPoint((Vector3)(realPos)));
 		
 		// Horizontal limit is half of m_textMaxWidth in game units, converted through screen space
 		// to NGUI units; only the x of the result is used.
 		float min_max_x = m_textMaxWidth/2;
 		Vector2 s = m_camera.GetComponent<Camera>().WorldToScreenPoint(new Vector2(min_max_x, min_max_x));
-		min_max_x = ((Camera)m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt).GetComponent<Camera>().ScreenToWorldPoint((Vector3)(s)).x;
+		min_max_x = m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt.GetComponent<Camera>().ScreenToWorldPoint((Vector3)(s)).x;
 
 		Bounds bounds = NGUIMath.CalculateAbsoluteWidgetBounds(popupObj.transform);
 		float halfWidth = bounds.size.x / 2;
@@ -715,7 +715,7 @@ public class MinigameBase : MonoBehaviour
 		rightLabel.text = atext2;
 		
 		Vector2 realPos = (Vector2)(m_camera.GetComponent<Camera>().WorldToScreenPoint(startPos));
-		realPos = (Vector2)(((Camera)m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt).GetComponent<Camera>().ScreenToWorldPoint((Vector3)(realPos)));
+		realPos = (Vector2)(m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt.GetComponent<Camera>().ScreenToWorldPoint((Vector3)(realPos)));
 		
 		float spaceWidth = 6.0f;
 		
@@ -736,7 +736,7 @@ public class MinigameBase : MonoBehaviour
 		
 		float min_max_x = m_textMaxWidth/2;
 		Vector2 s = m_camera.GetComponent<Camera>().WorldToScreenPoint(new Vector2(min_max_x, min_max_x));
-		min_max_x = ((Camera)m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt).GetComponent<Camera>().ScreenToWorldPoint((Vector3)(s)).x;
+		min_max_x = m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt.GetComponent<Camera>().ScreenToWorldPoint((Vector3)(s)).x;
 
 		Bounds bounds = NGUIMath.CalculateAbsoluteWidgetBounds(popupObj.transform);
 		float halfWidth = bounds.size.x / 2;
@@ -802,7 +802,7 @@ public class MinigameBase : MonoBehaviour
 		// before comparing the popup width.
 		float min_max_x = m_textMaxWidth;
 		Vector2 s = m_camera.GetComponent<Camera>().WorldToScreenPoint(new Vector2(min_max_x, min_max_x));
-		min_max_x = ((Camera)m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt).GetComponent<Camera>().ScreenToWorldPoint((Vector3)(s)).x;
+		min_max_x = m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt.GetComponent<Camera>().ScreenToWorldPoint((Vector3)(s)).x;
 		
 		float aWidth = NGUIMath.CalculateAbsoluteWidgetBounds(popupObj.transform).size.x;
 		if (aWidth > min_max_x)
@@ -849,7 +849,7 @@ public class MinigameBase : MonoBehaviour
 		
 		float min_max_x = m_textMaxWidth;
 		Vector2 s = m_camera.GetComponent<Camera>().WorldToScreenPoint(new Vector2(min_max_x, min_max_x));
-		min_max_x = ((Camera)m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt).GetComponent<Camera>().ScreenToWorldPoint((Vector3)(s)).x;
+		min_max_x = m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt.GetComponent<Camera>().ScreenToWorldPoint((Vector3)(s)).x;
 		
 		float aWidth = NGUIMath.CalculateAbsoluteWidgetBounds(popupObj.transform).size.x;
 		if (aWidth > min_max_x)

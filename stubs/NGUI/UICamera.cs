@@ -7,9 +7,6 @@ using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-	/// <summary>The Camera on the same object.</summary>
-	public static explicit operator Camera(UICamera c) { return c.GetComponent<Camera>(); }
-
 	/// <summary>A tap on go as NGUI's camera delivers it: OnPress(true), OnPress(false), then OnClick.</summary>
 	public static void Click(GameObject go)
 	{
