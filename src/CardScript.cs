@@ -242,7 +242,7 @@ public class CardScript : MonoBehaviour {
 				}
 				// Each card already in the stack moves the drop point down by 0.75, e.g. with
 				// incYShift 3 the card lands 2.25 below the root.
-				correctNewPos (_cardScript.transform.localPosition.x, _cardScript.transform.localPosition.y - 0.75f * parentCScript.incYShift);
+				correctNewPos (_cardScript.transform.localPosition.x, _cardScript.transform.localPosition.y - CardManager.YShift * parentCScript.incYShift);
 				parentCScript.addToCardList (this);
 				// Moves the carried cards into the new root's list, in order, and clears them
 				// here.
@@ -260,14 +260,14 @@ public class CardScript : MonoBehaviour {
 				// apart vertically, each later one farther in front and 0.2 s slower; the next
 				// stack lands 2.025 to the right.
 				if (parentCScript.readyFiveCards) {
-					startPos = new Vector2 (CardManager.Instance.baseXPosBottom, -6.788455f);
+					startPos = new Vector2 (CardManager.Instance.baseXPosBottom, CardManager.baseYPosBottom);
 					for (int i = 0; i < parentCScript.cardList.Length; i++) {
 						// Only the first card gets no landing sound, so the sound plays for the
 						// other four.
-						parentCScript.cardList [i].FlyTo (new Vector3 (startPos.x, startPos.y - (i*0.5f), parentCScript.transform.localPosition.z + (-0.1f * i) + zOrder), (i + 1) * 0.2f, i == 0);
+						parentCScript.cardList [i].FlyTo (new Vector3 (startPos.x, startPos.y - (i*CardManager.YShiftBottom), parentCScript.transform.localPosition.z + (-0.1f * i) + zOrder), (i + 1) * 0.2f, i == 0);
 					}
 					zOrder += (-0.1f * parentCScript.cardList.Length);
-					CardManager.Instance.baseXPosBottom += 2.025f;
+					CardManager.Instance.baseXPosBottom += CardManager.XShiftBottom;
 
 					parentCScript.readyFiveCardsParent ();
 					this.transform.parent = GameObject.Find ("cards_cont").transform;
