@@ -1109,7 +1109,7 @@ public class CardManager
 	
 	public CardScript isAnyIntersection(float screenX, float screenY, CardScript selfScript, int countInFlyingSteck)
 	{		
-		float maxd = 1000f;
+		float nearestDistance = 1000f;
 		int index = -1;
 		for(int i = 0; i < cardsArr.Length; i++)
 		{			
@@ -1122,16 +1122,16 @@ public class CardManager
 			if(cardsArr[i].GetComponent<CardScript>() == selfScript)
 				continue;
 			
-			if(cardsArr[i].GetComponent<CardScript>().checkIntersection(screenX, screenY, false, -1) < maxd)
+			if(cardsArr[i].GetComponent<CardScript>().checkIntersection(screenX, screenY, false, -1) < nearestDistance)
 			{
 				index = i;
-				maxd = cardsArr[i].GetComponent<CardScript>().checkIntersection(screenX, screenY, false, -1);
+				nearestDistance = cardsArr[i].GetComponent<CardScript>().checkIntersection(screenX, screenY, false, -1);
 			}
 		}
 		
 		// Nothing counts as a hit unless the nearest card is within MIN_DISTANCE_TO_CARD, which is
 		// 1.5.
-		if(maxd > MIN_DISTANCE_TO_CARD)
+		if(nearestDistance > MIN_DISTANCE_TO_CARD)
 			index = -1;
 		
 		
@@ -1166,17 +1166,17 @@ public class CardManager
 		
 		
 		// Empty column slots are tried only when no card was close enough.
-		maxd = 1000f;
+		nearestDistance = 1000f;
 		index = -1;
 		for(int i = 0; i < emptyCardsArr.Length; i++)
 		{
-			if(emptyCardsArr[i].GetComponent<CardScript>().checkIntersection(screenX, screenY, true, selfScript.colForCalcLoose) < maxd)
+			if(emptyCardsArr[i].GetComponent<CardScript>().checkIntersection(screenX, screenY, true, selfScript.colForCalcLoose) < nearestDistance)
 			{
-				maxd = emptyCardsArr[i].GetComponent<CardScript>().checkIntersection(screenX, screenY, true, selfScript.colForCalcLoose);
+				nearestDistance = emptyCardsArr[i].GetComponent<CardScript>().checkIntersection(screenX, screenY, true, selfScript.colForCalcLoose);
 				index = i;
 			}
 		}
-		if(maxd > MIN_DISTANCE_TO_CARD)
+		if(nearestDistance > MIN_DISTANCE_TO_CARD)
 			index = -1;
 		
 		if(index > -1)
