@@ -548,7 +548,7 @@ public class CardManager
 	
 	private bool checkIncreasingMultiplier(bool[] combinationArr)
 	{
-		bool go = false;
+		bool foundNewHand = false;
 		// Starts at 1, so a one-pair hand never raises the multiplier. At most one new type is
 		// recorded per hand, because only the best hand's flag survives in combinationArr.
 		for(int i = 1; i < diff_hands_in_one_game.Length; i++)
@@ -556,12 +556,12 @@ public class CardManager
 			if(diff_hands_in_one_game[i] == false && combinationArr[i] == true)
 			{
 				diff_hands_in_one_game[i] = true;
-				go = true;
+				foundNewHand = true;
 				break;
 			}
 		}
 		
-		if(!go)
+		if(!foundNewHand)
 			return false;
 				
 		multiplier++;
@@ -621,17 +621,17 @@ public class CardManager
 	private Vector2[] getCardsFiveFromCScript(CardScript cardScript, CardScript parentCardScript)
 	{				
 		// x = -1 marks a slot as unfilled. Any slot that stays unfilled keeps rank -1.
-		Vector2[] c = new Vector2[5];
+		Vector2[] cards = new Vector2[5];
 		for(int i = 0; i < 5; i++)
 		{
-			c[i].x = -1f;
-			c[i].y = -1f;
+			cards[i].x = -1f;
+			cards[i].y = -1f;
 		}
 			
-		getCardsFiveFromCScriptArrayInt(ref cardScript, ref c);
-		getCardsFiveFromCScriptArrayInt(ref parentCardScript, ref c);
+		getCardsFiveFromCScriptArrayInt(ref cardScript, ref cards);
+		getCardsFiveFromCScriptArrayInt(ref parentCardScript, ref cards);
 		
-		return c;
+		return cards;
 	}
 	
 	public void OnGUI()
@@ -804,13 +804,13 @@ public class CardManager
 	{		
 		// Only two distinct ranks are allowed. Counting the first rank among the first four cards
 		// gives 1 or 4 for the split this accepts.
-		float[] arr = new float[2];
+		float[] ranks = new float[2];
 		
-		arr[0] = cArr[0].y;
+		ranks[0] = cArr[0].y;
 		int j = 0;
 		for(int i = 0; i < cArr.Length; i++)
 		{			
-			if(arr[j] != cArr[i].y)
+			if(ranks[j] != cArr[i].y)
 			{
 				j++;
 				
@@ -818,7 +818,7 @@ public class CardManager
 				{
 					return false;
 				}
-				arr[j] = cArr[i].y;	
+				ranks[j] = cArr[i].y;	
 			}
 		}
 			
@@ -826,7 +826,7 @@ public class CardManager
 		
 		for(int i = 0; i < cArr.Length - 1; i++)
 		{
-			if(arr[0] == cArr[i].y)
+			if(ranks[0] == cArr[i].y)
 			{
 				countForSelect++;
 			}
@@ -857,13 +857,13 @@ public class CardManager
 		lastFullHouse = false;
 		
 		
-		float[] arr = new float[2];
+		float[] ranks = new float[2];
 		
-		arr[0] = cArr[0].y;
+		ranks[0] = cArr[0].y;
 		int j = 0;
 		for(int i = 0; i < cArr.Length; i++)
 		{			
-			if(arr[j] != cArr[i].y)
+			if(ranks[j] != cArr[i].y)
 			{
 				j++;
 				
@@ -871,7 +871,7 @@ public class CardManager
 				{
 					return false;
 				}
-				arr[j] = cArr[i].y;	
+				ranks[j] = cArr[i].y;	
 			}
 		}
 			
@@ -881,7 +881,7 @@ public class CardManager
 		// is accepted as a three-and-two split.
 		for(int i = 0; i < cArr.Length - 1; i++)
 		{
-			if(arr[0] == cArr[i].y)
+			if(ranks[0] == cArr[i].y)
 			{
 				countForSelect++;
 			}
@@ -899,11 +899,11 @@ public class CardManager
 	
 	private bool isAnyRoyalStraight(Vector2[] cArr)
 	{
-		float t = cArr[0].x;
+		float firstSuit = cArr[0].x;
 		bool needRet = true;
 		for(int j = 0; j < cArr.Length; j++)
 		{
-			if(t != cArr[j].x)
+			if(firstSuit != cArr[j].x)
 			{
 				needRet = false;
 				break;
@@ -946,10 +946,10 @@ public class CardManager
 	
 	private bool isAnyStraightFlush(Vector2[] cArr)
 	{
-		float t = cArr[0].x;
+		float firstSuit = cArr[0].x;
 		for(int j = 0; j < cArr.Length; j++)
 		{
-			if(t != cArr[j].x)
+			if(firstSuit != cArr[j].x)
 			{
 				return false;
 			}
@@ -973,13 +973,13 @@ public class CardManager
 	
 	private bool isAnyStraight(Vector2[] cArr)
 	{
-		float t = cArr[0].x;
+		float firstSuit = cArr[0].x;
 		// A hand of all one suit is excluded here, so a straight flush is reported only as a
 		// straight flush.
 		bool needRet = true;
 		for(int j = 0; j < cArr.Length; j++)
 		{
-			if(t != cArr[j].x)
+			if(firstSuit != cArr[j].x)
 			{
 				needRet = false;
 				break;
@@ -1025,10 +1025,10 @@ public class CardManager
 	
 	private bool isAnyFlush(Vector2[] cArr)
 	{
-		float t = cArr[0].x;
+		float firstSuit = cArr[0].x;
 		for(int i = 0; i < cArr.Length; i++)
 		{
-			if(t != cArr[i].x)
+			if(firstSuit != cArr[i].x)
 			{
 				return false;
 			}
@@ -1061,18 +1061,18 @@ public class CardManager
 	
 	private bool isAnyOnePairs(Vector2[] cArr)
 	{
-		int[] us = new int[13];
+		int[] rankCounts = new int[13];
 		for(int i = 0; i < 13; i++)
 		{
-			us[i] = 0;
+			rankCounts[i] = 0;
 		}
 		
 		for(int i = 0; i < cArr.Length; i++)
 		{
 			// Ranks 2..14 map to indices 0..12.
-			us[Mathf.RoundToInt(cArr[i].y - 2)]++;
+			rankCounts[Mathf.RoundToInt(cArr[i].y - 2)]++;
 			
-			if(us[Mathf.RoundToInt(cArr[i].y - 2)] >= 2)
+			if(rankCounts[Mathf.RoundToInt(cArr[i].y - 2)] >= 2)
 				return true;
 		}
 		
@@ -1083,19 +1083,19 @@ public class CardManager
 	{		
 		int checkCountAny = 0;
 		
-		int[] us = new int[13];
+		int[] rankCounts = new int[13];
 		for(int i = 0; i < 13; i++)
 		{
-			us[i] = 0;
+			rankCounts[i] = 0;
 		}
 		
 		for(int i = 0; i < cArr.Length; i++)
 		{
-			us[Mathf.RoundToInt(cArr[i].y - 2)]++;
+			rankCounts[Mathf.RoundToInt(cArr[i].y - 2)]++;
 		}
 		for(int i = 0; i < 13; i++)
 		{
-			if(us[i] >= 2)
+			if(rankCounts[i] >= 2)
 			{
 				checkCountAny++;
 				
