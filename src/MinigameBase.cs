@@ -303,7 +303,7 @@ public class MinigameBase : MonoBehaviour
 		return newPS;
 	}
 
-	protected IEnumerator WaitAndShowAchievement(float adelay, string it)
+	protected IEnumerator WaitAndShowAchievement(float adelay, string id)
 	{
 		yield return new WaitForSeconds(adelay);
 		yield return new WaitForSeconds(0.1f);
@@ -426,7 +426,7 @@ public class MinigameBase : MonoBehaviour
 		obj.transform.eulerAngles = euler;
 	}
 
-	protected bool UpdateAchievement(string id, int value, int c)
+	protected bool UpdateAchievement(string id, int value, int delayIndex)
 	{
 		Dictionary<string, Profile.AchievementElement> achieveList = Profile.ProfileManager.Instance.currentProfile().getAchievementsList ();
 
@@ -452,8 +452,8 @@ public class MinigameBase : MonoBehaviour
 		ach.isAchDone = true;
 		achieveList [id] = ach;	
 		PlaySound (m_AcievSound);
-		// c staggers several unlocks by 0.25 s each.
-		StartCoroutine (WaitAndShowAchievement (c * 0.25f, id));
+		// delayIndex staggers several unlocks by 0.25 s each.
+		StartCoroutine (WaitAndShowAchievement (delayIndex * 0.25f, id));
 
 		// The in-game popup appears only off mobile.
 		if (!Application.isMobilePlatform) {
@@ -521,7 +521,7 @@ public class MinigameBase : MonoBehaviour
 			// derived from it.
 			m_camera.aspect = aspect;
 			
-			float more = 0.0f;
+			float orthographicSize = 0.0f;
 			
 			if (m_isVertical) {
 				aspect_ideal = aspect_ideal_w / aspect_ideal_h;
@@ -532,9 +532,9 @@ public class MinigameBase : MonoBehaviour
 				// aspect (e.g. 16:9 landscape-like 1.78 gives about 4.3). Otherwise the full 12
 				// half-height is kept and the sides are cropped.
 				if (aspect >= aspect_ideal) {
-					more = 7.68f / aspect;
+					orthographicSize = 7.68f / aspect;
 				} else {
-					more = 12.0f;
+					orthographicSize = 12.0f;
 				}
 				
 			} else {
@@ -543,13 +543,13 @@ public class MinigameBase : MonoBehaviour
 				// Landscape uses the inverse ratio 2400/1536 (1.5625): above it the 12 half-width
 				// is fitted, below it the 7.68 half-height is kept.
 				if (aspect >= aspect_ideal) {
-					more = 12.0f / aspect;
+					orthographicSize = 12.0f / aspect;
 				} else {
-					more = 7.68f;
+					orthographicSize = 7.68f;
 				}
 			}
 			
-			m_camera.orthographicSize = more;
+			m_camera.orthographicSize = orthographicSize;
 		}
 
 	public void PlaySound(AudioClip clip)
@@ -661,8 +661,8 @@ public class MinigameBase : MonoBehaviour
 		// Horizontal limit is half of m_textMaxWidth in game units, converted through screen space
 		// to NGUI units; only the x of the result is used.
 		float min_max_x = m_textMaxWidth/2;
-		Vector2 s = m_camera.GetComponent<Camera>().WorldToScreenPoint(new Vector2(min_max_x, min_max_x));
-		min_max_x = m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt.GetComponent<Camera>().ScreenToWorldPoint((Vector3)(s)).x;
+		Vector2 screenPoint = m_camera.GetComponent<Camera>().WorldToScreenPoint(new Vector2(min_max_x, min_max_x));
+		min_max_x = m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt.GetComponent<Camera>().ScreenToWorldPoint((Vector3)(screenPoint)).x;
 
 		Bounds bounds = NGUIMath.CalculateAbsoluteWidgetBounds(popupObj.transform);
 		float halfWidth = bounds.size.x / 2;
@@ -735,8 +735,8 @@ public class MinigameBase : MonoBehaviour
 		rightText.transform.localPosition = rightPos;
 		
 		float min_max_x = m_textMaxWidth/2;
-		Vector2 s = m_camera.GetComponent<Camera>().WorldToScreenPoint(new Vector2(min_max_x, min_max_x));
-		min_max_x = m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt.GetComponent<Camera>().ScreenToWorldPoint((Vector3)(s)).x;
+		Vector2 screenPoint = m_camera.GetComponent<Camera>().WorldToScreenPoint(new Vector2(min_max_x, min_max_x));
+		min_max_x = m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt.GetComponent<Camera>().ScreenToWorldPoint((Vector3)(screenPoint)).x;
 
 		Bounds bounds = NGUIMath.CalculateAbsoluteWidgetBounds(popupObj.transform);
 		float halfWidth = bounds.size.x / 2;
@@ -801,8 +801,8 @@ public class MinigameBase : MonoBehaviour
 		// Here the full m_textMaxWidth is the limit, not half, and it is converted to NGUI units
 		// before comparing the popup width.
 		float min_max_x = m_textMaxWidth;
-		Vector2 s = m_camera.GetComponent<Camera>().WorldToScreenPoint(new Vector2(min_max_x, min_max_x));
-		min_max_x = m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt.GetComponent<Camera>().ScreenToWorldPoint((Vector3)(s)).x;
+		Vector2 screenPoint = m_camera.GetComponent<Camera>().WorldToScreenPoint(new Vector2(min_max_x, min_max_x));
+		min_max_x = m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt.GetComponent<Camera>().ScreenToWorldPoint((Vector3)(screenPoint)).x;
 		
 		float aWidth = NGUIMath.CalculateAbsoluteWidgetBounds(popupObj.transform).size.x;
 		if (aWidth > min_max_x)
@@ -848,8 +848,8 @@ public class MinigameBase : MonoBehaviour
 		popupObj.transform.position = (Vector3)realPos;
 		
 		float min_max_x = m_textMaxWidth;
-		Vector2 s = m_camera.GetComponent<Camera>().WorldToScreenPoint(new Vector2(min_max_x, min_max_x));
-		min_max_x = m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt.GetComponent<Camera>().ScreenToWorldPoint((Vector3)(s)).x;
+		Vector2 screenPoint = m_camera.GetComponent<Camera>().WorldToScreenPoint(new Vector2(min_max_x, min_max_x));
+		min_max_x = m_UiRootObj.GetComponent<mainMenuRoot>().cameraInt.GetComponent<Camera>().ScreenToWorldPoint((Vector3)(screenPoint)).x;
 		
 		float aWidth = NGUIMath.CalculateAbsoluteWidgetBounds(popupObj.transform).size.x;
 		if (aWidth > min_max_x)

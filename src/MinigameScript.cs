@@ -84,9 +84,9 @@ public class MinigameScript : MinigameBase {
         Invoke("ShowAll", 0.5f);
     }
 
-    public bool UpdateAchievement(string id, int value, int c)
+    public bool UpdateAchievement(string id, int value, int delayIndex)
     {
-        return base.UpdateAchievement(id, value,c);
+        return base.UpdateAchievement(id, value,delayIndex);
     }
 
     public void SetMultiplier(int multi, bool blink) 
