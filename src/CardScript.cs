@@ -214,7 +214,7 @@ public class CardScript : MonoBehaviour {
 		if (parentCScript != null) {
 			parentCScript.gameObject.GetComponent<BoxCollider2D> ().enabled = false;
 		}
-		CardScript _cardScript = CardManager.Instance.isAnyIntersection (screenX, screenY, this, incYShift);
+		CardScript targetCard = CardManager.Instance.isAnyIntersection (screenX, screenY, this, incYShift);
 		gameObject.GetComponent<BoxCollider2D> ().enabled = true;
 		for (int i = 0; i < cardList.Length; i++) {
 			if (cardList[i] != null)
@@ -223,18 +223,18 @@ public class CardScript : MonoBehaviour {
 		if (parentCScript != null) {
 			parentCScript.gameObject.GetComponent<BoxCollider2D> ().enabled = true;
 		}
-		if (_cardScript == null) {
+		if (targetCard == null) {
 			backToStartPos ();
 		} else {
-			if (_cardScript.emptyCard) {
+			if (targetCard.emptyCard) {
 				// On an empty slot the card sits 0.2 in front of the slot's z.
-				correctNewPos (_cardScript.transform.localPosition.x, _cardScript.transform.localPosition.y, true, _cardScript.transform.localPosition.z - 0.2f);
+				correctNewPos (targetCard.transform.localPosition.x, targetCard.transform.localPosition.y, true, targetCard.transform.localPosition.z - 0.2f);
 				CardManager.NeedFlipCol = _col;
 				CardManager.NeedFlipRow = _row - 1;
 				CardManager.Instance.FlipVisibleCard(true);
-				_colForCalcLoose = _cardScript.col;
+				_colForCalcLoose = targetCard.col;
 			} else {
-				parentCScript = _cardScript;
+				parentCScript = targetCard;
 				if (cardList [1] != null) {
 					// Kept so onCompleteFunc can move the first carried card's z once the tween
 					// ends.
@@ -242,7 +242,7 @@ public class CardScript : MonoBehaviour {
 				}
 				// Each card already in the stack moves the drop point down by 0.75, e.g. with
 				// incYShift 3 the card lands 2.25 below the root.
-				correctNewPos (_cardScript.transform.localPosition.x, _cardScript.transform.localPosition.y - CardManager.YShift * parentCScript.incYShift);
+				correctNewPos (targetCard.transform.localPosition.x, targetCard.transform.localPosition.y - CardManager.YShift * parentCScript.incYShift);
 				parentCScript.addToCardList (this);
 				// Moves the carried cards into the new root's list, in order, and clears them
 				// here.

@@ -63,21 +63,21 @@ public class TaskContainerManager : MonoBehaviour {
         // With width 1200 and 10 flags, scale is 146.4, so the columns sit at x -600, -160.8 and
         // 278.4, and the rows at y 0, -47 and -94.
         float scale = 1.22f * width / diff_hands_in_one_game.Length;
-        int w = 1;
+        int taskNumber = 1;
         // Only 9 of the 10 pooled tasks are laid out, in a 3x3 grid.
         for (int h = 0; h < 3; h++)
         {
             for (int k = 0; k < 3; k++)
             {
-                taskArr[w - 1].transform.localPosition = new Vector3(-width / 2 + 3 * scale * h, -47 * k);
-                taskArr[w - 1].SetActive(true);
-                taskArr[w - 1].transform.FindChild("number_txt").gameObject.SetActive(false);
-                taskArr[w - 1].transform.FindChild("title_txt").GetComponent<UILabel>().text = TextManager.GetText("task_" + (w - 1));
+                taskArr[taskNumber - 1].transform.localPosition = new Vector3(-width / 2 + 3 * scale * h, -47 * k);
+                taskArr[taskNumber - 1].SetActive(true);
+                taskArr[taskNumber - 1].transform.FindChild("number_txt").gameObject.SetActive(false);
+                taskArr[taskNumber - 1].transform.FindChild("title_txt").GetComponent<UILabel>().text = TextManager.GetText("task_" + (taskNumber - 1));
                 // The flag index runs from 1 to 9, one ahead of the task index, so
                 // diff_hands_in_one_game needs at least 10 entries.
-                taskArr[w - 1].transform.FindChild("tickgreen").gameObject.SetActive(diff_hands_in_one_game[w]);
+                taskArr[taskNumber - 1].transform.FindChild("tickgreen").gameObject.SetActive(diff_hands_in_one_game[taskNumber]);
                 
-                w++;
+                taskNumber++;
             }
         }
     }
