@@ -22,19 +22,19 @@ public static event EventController.MethodContainer OnShowOptionEvent;
     /// The null check skips raising when nobody listens. Every argument defaults to null, so
     /// handlers must cope with a null EventData.
     /// </summary>
-    public void CallOnLeaderboardChangeEvent(EventData ob = null) { if (OnLeaderboardChangeEvent != null) { OnLeaderboardChangeEvent(ob); } }
-    public void CallOnShowAdsEvent(EventData ob = null) { if (OnShowAdsEvent != null) { OnShowAdsEvent(ob); } }
-    public void CallOnHideAdsEvent(EventData ob = null) { if (OnHideAdsEvent != null) { OnHideAdsEvent(ob); } }
-    public void CallOnLeaderboardRankUpdatedEvent(EventData ob = null) { if (OnLeaderboardRankUpdatedEvent != null) { OnLeaderboardRankUpdatedEvent(ob); } }
-    public void CallOnScreenResolutionChangedEvent(EventData ob = null) { if (OnScreenResolutionChangedEvent != null) { OnScreenResolutionChangedEvent(ob); } }
-    public void CallOnStartLeaderboardUpdateEvent(EventData ob = null) { if (OnStartLeaderboardUpdateEvent != null) { OnStartLeaderboardUpdateEvent(ob); } }
-    public void CallOnStopLeaderboardUpdateEvent(EventData ob = null) { if (OnStopLeaderboardUpdateEvent != null) { OnStopLeaderboardUpdateEvent(ob); } }
+    public void CallOnLeaderboardChangeEvent(EventData data = null) { if (OnLeaderboardChangeEvent != null) { OnLeaderboardChangeEvent(data); } }
+    public void CallOnShowAdsEvent(EventData data = null) { if (OnShowAdsEvent != null) { OnShowAdsEvent(data); } }
+    public void CallOnHideAdsEvent(EventData data = null) { if (OnHideAdsEvent != null) { OnHideAdsEvent(data); } }
+    public void CallOnLeaderboardRankUpdatedEvent(EventData data = null) { if (OnLeaderboardRankUpdatedEvent != null) { OnLeaderboardRankUpdatedEvent(data); } }
+    public void CallOnScreenResolutionChangedEvent(EventData data = null) { if (OnScreenResolutionChangedEvent != null) { OnScreenResolutionChangedEvent(data); } }
+    public void CallOnStartLeaderboardUpdateEvent(EventData data = null) { if (OnStartLeaderboardUpdateEvent != null) { OnStartLeaderboardUpdateEvent(data); } }
+    public void CallOnStopLeaderboardUpdateEvent(EventData data = null) { if (OnStopLeaderboardUpdateEvent != null) { OnStopLeaderboardUpdateEvent(data); } }
 
-    public void CallOnShowOptionEvent(EventData ob = null) { if (OnShowOptionEvent != null) { OnShowOptionEvent(ob); } }
+    public void CallOnShowOptionEvent(EventData data = null) { if (OnShowOptionEvent != null) { OnShowOptionEvent(data); } }
     /// <summary>
     /// Raises OnHideOptionEvent.
     /// </summary>
-    public void CallOnHideEvent(EventData ob = null) { if (OnHideOptionEvent != null) { OnHideOptionEvent(ob); } }
-    public void CallOnLeaderboardStartLoadEvent(EventData ob = null) { if (OnLeaderboardStartLoadEvent != null) { OnLeaderboardStartLoadEvent(ob); } }
-    public void CallOnLeaderboardStopLoadEvent(EventData ob = null) { if (OnLeaderboardStopLoadEvent != null) { OnLeaderboardStopLoadEvent(ob); } }
+    public void CallOnHideEvent(EventData data = null) { if (OnHideOptionEvent != null) { OnHideOptionEvent(data); } }
+    public void CallOnLeaderboardStartLoadEvent(EventData data = null) { if (OnLeaderboardStartLoadEvent != null) { OnLeaderboardStartLoadEvent(data); } }
+    public void CallOnLeaderboardStopLoadEvent(EventData data = null) { if (OnLeaderboardStopLoadEvent != null) { OnLeaderboardStopLoadEvent(data); } }
 }
